@@ -1,0 +1,43 @@
+/*
+ * Defines an exception hierarchy rooted at EltadorException, so one catch clause for that type
+ * covers acquisition-thread, video-mode and low-speed failures alike.
+ */
+using System;
+
+namespace DalraVex {
+	/// <summary>
+	/// Class representing an exception raised by DalraVex.
+	/// </summary>
+	public class EltadorException : Exception {
+		public EltadorException(string message) : base(message) {}
+		}
+	/// <summary>
+	/// Exceptions raised due to thread failures.
+	/// </summary>
+	public class AcqThreadException : EltadorException {
+		public AcqThreadException(string message) : base(message) {}
+		}
+	/// <summary>
+	/// This exception is thrown if the given video mode parameter are invalid.
+	/// </summary>
+	public class VideoModeException : EltadorException {
+		public VideoModeException(string message) : base(message) {}
+		
+		/// <summary>
+		/// The parameterless form supplies a fixed default message, so throw sites need no text of
+		/// their own.
+		/// </summary>
+		public VideoModeException() : base("Invalid video mode parameters") {}
+		}
+	/// <summary>
+	/// Exception that gets thrown if the camera does not support SuperSpeed.
+	/// </summary>
+	public class LowSpeedException : EltadorException {
+		public LowSpeedException(string message) : base(message) {}
+
+		/// <summary>
+		/// As with VideoModeException, the default message is used when no detail is given.
+		/// </summary>
+		public LowSpeedException() : base("SuperSpeed unavailable.") {}
+		}
+	}
