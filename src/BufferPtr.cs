@@ -68,6 +68,58 @@ namespace DalraVex {
 			#endregion
 			}
 		#endregion
+		#region Construction / Destruction
+		unsafe internal BufferPtr(CDalraVex.BufferPtr* buffer) {
+			throw new NotImplementedException();
+			}
+
+		private void OnDispose() {
+			throw new NotImplementedException();
+			}
+
+		private void OnFinalize() {
+			throw new NotImplementedException();
+			}
+		#endregion
+
+		#region public Members
+		public uint Size {
+			get { throw new NotImplementedException(); }
+			}
+
+		public byte this[int index] {
+			get { throw new NotImplementedException(); }
+			}
+
+		public ChunkData ChunkData {
+			get { throw new NotImplementedException(); }
+			}
+
+		public System.Drawing.Bitmap ToBitmap() {
+			throw new NotImplementedException();
+			}
+
+		public void ToBitmap(byte[] buffer) {
+			throw new NotImplementedException();
+			}
+
+		public byte[] ToBitmapData() {
+			throw new NotImplementedException();
+			}
+
+		public void ToBitmapData(byte[] buffer) {
+			throw new NotImplementedException();
+			}
+
+		public byte[] ToArray() {
+			throw new NotImplementedException();
+			}
+
+		public void ToArray(byte[] buffer) {
+			throw new NotImplementedException();
+			}
+		#endregion
+
 		#region IEnumerable Members
 		public virtual IEnumerator<byte> GetEnumerator() {
 			return new Enumerator(this);

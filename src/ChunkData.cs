@@ -11,6 +11,10 @@ namespace DalraVex {
 	public partial class ChunkData : IDisposable {
 		#region Nested classes
 		public class Line : IDisposable {
+			unsafe internal Line(CDalraVex.ChunkData.Line* line) {
+				throw new NotImplementedException();
+				}
+
 			#region private Methods
 			unsafe private void OnDispose() {
 				// Deletes the native line only once: the pointer is cleared after delete, so a
@@ -38,6 +42,18 @@ namespace DalraVex {
 			#endregion
 			}
 		#endregion
+
+		internal ChunkData(ChunkData source) {
+			throw new NotImplementedException();
+			}
+
+		private void _InitLines() {
+			throw new NotImplementedException();
+			}
+
+		private void OnDispose() {
+			throw new NotImplementedException();
+			}
 
 		public ChunkData.Line[] Lines {
 			get {

@@ -36,6 +36,77 @@ namespace DalraVex {
 		#endregion
 
 		#region Interface IEncoderControl Members
+		public bool Available {
+			get { throw new NotImplementedException(); }
+			}
+
+		public bool InvertDirection {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public bool IgnoreDirection {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public uint InputA {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public uint InputB {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public uint CurrentPosition {
+			get { throw new NotImplementedException(); }
+			}
+
+		public bool ResetAvailable {
+			get { throw new NotImplementedException(); }
+			}
+
+		public EncoderResetSource ResetSource {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public uint ResetExternalInput {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public bool DetectResetExternalInputEdge {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public bool InvertResetExternalInput {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public void Reset() {
+			throw new NotImplementedException();
+			}
+
+		public uint[] GetAvailableInputsA() {
+			throw new NotImplementedException();
+			}
+
+		public uint[] GetAvailableInputsB() {
+			throw new NotImplementedException();
+			}
+
+		public EncoderResetSource[] GetAvailableResetSources() {
+			throw new NotImplementedException();
+			}
+
+		public uint[] GetAvailableResetExternalInputs() {
+			throw new NotImplementedException();
+			}
 		#endregion
 
 		#region private Members

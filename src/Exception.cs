@@ -10,6 +10,20 @@ namespace DalraVex {
 	/// </summary>
 	public class EltadorException : Exception {
 		public EltadorException(string message) : base(message) {}
+
+		/// <summary>
+		/// Turns a status that a native method returned into the matching exception.
+		/// </summary>
+		internal static void Check(int status) {
+			string message = CDalraVex.Status.Message;
+			switch (status) {
+				case CDalraVex.Status.Ok: return;
+				case CDalraVex.Status.VideoMode: throw new VideoModeException(message);
+				case CDalraVex.Status.LowSpeed: throw new LowSpeedException(message);
+				case CDalraVex.Status.AcqThread: throw new AcqThreadException(message);
+				default: throw new EltadorException(message);
+				}
+			}
 		}
 	/// <summary>
 	/// Exceptions raised due to thread failures.

@@ -34,6 +34,19 @@ namespace DalraVex {
 		#endregion
 
 		#region Interface ILineDelayControl Members
+		public bool Available {
+			get { throw new NotImplementedException(); }
+			}
+
+		public bool Enabled {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public LineDelayDirection Direction {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
 		#endregion
 
 		#region private Members

@@ -93,12 +93,16 @@ namespace DalraVex
 
         unsafe private void _IVideoControllerInit()
         {
-
+            m_PatternGen = new PatternGenControl(&m_pDevice->PatternGen);
+            m_LineDelay = new LineDelayControl(&m_pDevice->LineDelay);
+            m_SubsamplingControl = new SubsamplingModeControl(&m_pDevice->SubsamplingControl);
         }
 
         unsafe private void _IVideoControllerDispose()
         {
-
+            m_PatternGen.Dispose();
+            m_LineDelay.Dispose();
+            m_SubsamplingControl.Dispose();
         }
 
         unsafe private void _IBasicTriggerManagerDispose()
@@ -205,7 +209,7 @@ namespace DalraVex
         #region Overlay
 
         /// <summary>
-        /// Null until assigned elsewhere, so Trigger can return null.
+        /// Assigned at construction and dropped when the camera is disposed.
         /// </summary>
         private BasicTriggerManager m_Trigger = null;
         private Bitmap m_OverlayBmp = null;
@@ -536,7 +540,6 @@ namespace DalraVex
         {
             get
             {
-                // Can be null if the user LUT control was never created for this camera.
                 return m_pUserLut;
             }
         }
@@ -549,7 +552,6 @@ namespace DalraVex
         {
             get
             {
-                // Can be null if the user settings object was never created for this camera.
                 return m_pUserConfig;
             }
         }

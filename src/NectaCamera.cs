@@ -8,6 +8,11 @@ namespace DalraVex
 	public class NectaCamera
 		: LinearCamera
 	{
+		unsafe public NectaCamera()
+			: this(CDalraVex.NectaCamera.New())
+		{
+		}
+
 		/// <summary>
 		/// The native pointer is cast to the base linear type.
 		/// </summary>

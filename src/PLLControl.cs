@@ -34,6 +34,57 @@ namespace DalraVex {
 		#endregion
 
 		#region Interface IPLLControl Members
+		public bool Available {
+			get { throw new NotImplementedException(); }
+			}
+
+		public PLLSource Source {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public uint ExternalInput {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public uint Multiplier {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public uint MaxMultiplier {
+			get { throw new NotImplementedException(); }
+			}
+
+		public uint MinMultiplier {
+			get { throw new NotImplementedException(); }
+			}
+
+		public uint Divisor {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public uint MaxDivisor {
+			get { throw new NotImplementedException(); }
+			}
+
+		public uint MinDivisor {
+			get { throw new NotImplementedException(); }
+			}
+
+		public bool Locked {
+			get { throw new NotImplementedException(); }
+			}
+
+		public PLLSource[] GetAvailableSources() {
+			throw new NotImplementedException();
+			}
+
+		public uint[] GetAvailableExternalInputs() {
+			throw new NotImplementedException();
+			}
 		#endregion
 
 		#region private Members

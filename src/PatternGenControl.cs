@@ -34,6 +34,14 @@ namespace DalraVex {
 		#endregion
 
 		#region Interface IPatternGenControl Members
+		public bool Available {
+			get { throw new NotImplementedException(); }
+			}
+
+		public bool Enabled {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
 		#endregion
 
 		#region private Members

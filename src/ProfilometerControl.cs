@@ -30,6 +30,49 @@ namespace DalraVex {
 
 		#endregion
 
+		#region Interface IProfilometerControl Members
+		public ushort MaxThreshold {
+			get { throw new NotImplementedException(); }
+			}
+
+		public ushort MinThreshold {
+			get { throw new NotImplementedException(); }
+			}
+
+		public ushort UpperThreshold {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public ushort LeftLowerThreshold {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public ushort RightLowerThreshold {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public ushort LowerThresholdSplitColumn {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public byte Precision {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public void SetThresholds(ushort leftLower, ushort rightLower, ushort upper) {
+			throw new NotImplementedException();
+			}
+
+		public byte[] GetAvailablePrecisions() {
+			throw new NotImplementedException();
+			}
+		#endregion
+
 		#region private Members
 		unsafe private CDalraVex.IProfilometerControl* m_control;
 		#endregion

@@ -37,6 +37,106 @@ namespace DalraVex {
 		#endregion
 
 		#region Interface ISequencerControl Members
+		public bool Available {
+			get { throw new NotImplementedException(); }
+			}
+
+		public bool Enabled {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public bool LoopAvailable {
+			get { throw new NotImplementedException(); }
+			}
+
+		public int MaxPage {
+			get { throw new NotImplementedException(); }
+			}
+
+		public bool Loop {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public int Page {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public int FirstPage {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public int LastPage {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public SequencerSource ResetSource {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public uint ResetExternalInput {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public bool DetectResetExternalInputEdge {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public bool InvertResetExternalInput {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public SequencerSource IncrementSource {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public uint IncrementExternalInput {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public bool DetectIncrementExternalInputEdge {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public bool InvertIncrementExternalInput {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public SequencerSource[] GetAvailableResetSources() {
+			throw new NotImplementedException();
+			}
+
+		public SequencerSource[] GetAvailableIncrementSources() {
+			throw new NotImplementedException();
+			}
+
+		public uint[] GetAvailableResetExternalInputs() {
+			throw new NotImplementedException();
+			}
+
+		public uint[] GetAvailableIncrementExternalInputs() {
+			throw new NotImplementedException();
+			}
+
+		public void SoftwareReset() {
+			throw new NotImplementedException();
+			}
+
+		public void SoftwareIncrement() {
+			throw new NotImplementedException();
+			}
 		#endregion
 
 		#region private Members

@@ -34,6 +34,31 @@ namespace DalraVex {
 		#endregion
 
 		#region Interface IStrobeControl Members
+		public bool Available {
+			get { throw new NotImplementedException(); }
+			}
+
+		public uint MaxStartDelay {
+			get { throw new NotImplementedException(); }
+			}
+
+		public uint StartDelay {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public uint MaxEndDelay {
+			get { throw new NotImplementedException(); }
+			}
+
+		public uint EndDelay {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public UnitInfo DelayUnitInfo {
+			get { throw new NotImplementedException(); }
+			}
 		#endregion
 
 		#region private Members

@@ -33,6 +33,18 @@ namespace DalraVex {
 		#endregion
 
 		#region Interface ISubsamplingModeControl Members
+		public bool Available {
+			get { throw new NotImplementedException(); }
+			}
+
+		public SubsamplingMode Mode {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public SubsamplingMode[] GetAvailableModes() {
+			throw new NotImplementedException();
+			}
 		#endregion
 
 		#region private Members

@@ -34,6 +34,97 @@ namespace DalraVex {
 		#endregion
 
 		#region Interface ITriggerControl Members
+		public bool Available {
+			get { throw new NotImplementedException(); }
+			}
+
+		public bool Enabled {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public TriggerSource Source {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public bool DelayAvailable {
+			get { throw new NotImplementedException(); }
+			}
+
+		public uint Delay {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public uint MaxDelay {
+			get { throw new NotImplementedException(); }
+			}
+
+		public bool EncoderDelayAvailable {
+			get { throw new NotImplementedException(); }
+			}
+
+		public uint EncoderDelay {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public uint MaxEncoderDelay {
+			get { throw new NotImplementedException(); }
+			}
+
+		public bool EncoderIntervalAvailable {
+			get { throw new NotImplementedException(); }
+			}
+
+		public uint EncoderInterval {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public uint MaxEncoderInterval {
+			get { throw new NotImplementedException(); }
+			}
+
+		public uint MinEncoderInterval {
+			get { throw new NotImplementedException(); }
+			}
+
+		public uint ExternalInput {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public bool DetectExternalInputEdge {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public bool InvertExternalInput {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public bool TriggerErrorsAvailable {
+			get { throw new NotImplementedException(); }
+			}
+
+		public uint TriggerErrors {
+			get { throw new NotImplementedException(); }
+			}
+
+		public UnitInfo DelayUnitInfo {
+			get { throw new NotImplementedException(); }
+			}
+
+		public TriggerSource[] GetAvailableSources() {
+			throw new NotImplementedException();
+			}
+
+		public uint[] GetAvailableExternalInputs() {
+			throw new NotImplementedException();
+			}
 		#endregion
 
 		#region private Members

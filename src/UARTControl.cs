@@ -34,6 +34,83 @@ namespace DalraVex {
 		#endregion
 
 		#region Interface IUARTControl Members
+		public bool Available {
+			get { throw new NotImplementedException(); }
+			}
+
+		public bool Overrun {
+			get { throw new NotImplementedException(); }
+			}
+
+		public bool OverrunAvailable {
+			get { throw new NotImplementedException(); }
+			}
+
+		public uint RxFIFOSize {
+			get { throw new NotImplementedException(); }
+			}
+
+		public uint RxFIFOLevel {
+			get { throw new NotImplementedException(); }
+			}
+
+		public bool BaudRateAvailable {
+			get { throw new NotImplementedException(); }
+			}
+
+		public uint BaudRate {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public float HighResBaudRate {
+			get { throw new NotImplementedException(); }
+			}
+
+		public uint MaxBaudRate {
+			get { throw new NotImplementedException(); }
+			}
+
+		public uint MinBaudRate {
+			get { throw new NotImplementedException(); }
+			}
+
+		public bool InputPortSelectionAvailable {
+			get { throw new NotImplementedException(); }
+			}
+
+		public uint InputPort {
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+			}
+
+		public bool TxFIFOEmptyAvailable {
+			get { throw new NotImplementedException(); }
+			}
+
+		public bool TxFIFOEmpty {
+			get { throw new NotImplementedException(); }
+			}
+
+		public uint TxFIFOSize {
+			get { throw new NotImplementedException(); }
+			}
+
+		public void Reset() {
+			throw new NotImplementedException();
+			}
+
+		public void Send(byte[] data) {
+			throw new NotImplementedException();
+			}
+
+		public byte[] Read(UInt32 length) {
+			throw new NotImplementedException();
+			}
+
+		public uint[] GetAvailableInputPorts() {
+			throw new NotImplementedException();
+			}
 		#endregion
 
 		#region private Members

@@ -27,6 +27,15 @@ namespace DalraVex {
 		/// <remarks>
 		/// Usually decimal base ist used, but for memory, e.g. binary might be needed.
 		/// </remarks>
+		internal UnitInfo(byte unitBase, int exponent, float multiplier, double factor, string unit, string text) {
+			_Base = unitBase;
+			_Exponent = exponent;
+			_Multiplier = multiplier;
+			_Factor = factor;
+			_Unit = unit;
+			_String = text;
+			}
+
 		public byte Base { get { return _Base; } }
 		/// <summary>
 		/// Exponent of the unit in order set `Unit = Factor * Base ^ Exponent`.

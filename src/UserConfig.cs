@@ -33,6 +33,49 @@ namespace DalraVex {
 		#endregion
 
 		#region Interface IUserConfig Members
+		public bool Available {
+			get { throw new NotImplementedException(); }
+			}
+
+		public void SaveXml(String fileName) {
+			throw new NotImplementedException();
+			}
+
+		public void LoadXml(String fileName) {
+			throw new NotImplementedException();
+			}
+
+		public bool EraseAvailable {
+			get { throw new NotImplementedException(); }
+			}
+
+		public ushort MaxFlashIndex {
+			get { throw new NotImplementedException(); }
+			}
+
+		public void Save(ushort index) {
+			throw new NotImplementedException();
+			}
+
+		public void Save() {
+			throw new NotImplementedException();
+			}
+
+		public void Load(ushort index) {
+			throw new NotImplementedException();
+			}
+
+		public void Load() {
+			throw new NotImplementedException();
+			}
+
+		public void Erase(ushort index) {
+			throw new NotImplementedException();
+			}
+
+		public void Erase() {
+			throw new NotImplementedException();
+			}
 		#endregion
 
 		#region private Members

@@ -34,6 +34,73 @@ namespace DalraVex {
 		#endregion
 
 		#region Interface IUserLutControl Members
+		public bool Available {
+			get { throw new NotImplementedException(); }
+			}
+
+		public uint NumberOfLuts {
+			get { throw new NotImplementedException(); }
+			}
+
+		public uint NumberOfChannels {
+			get { throw new NotImplementedException(); }
+			}
+
+		public uint LutLength {
+			get { throw new NotImplementedException(); }
+			}
+
+		public uint LutLenght {
+			get { throw new NotImplementedException(); }
+			}
+
+		public uint LutWidth {
+			get { throw new NotImplementedException(); }
+			}
+
+		public bool VolatileAvailable {
+			get { throw new NotImplementedException(); }
+			}
+
+		public bool LutWritable(uint index) {
+			throw new NotImplementedException();
+			}
+
+		public void Write(uint index, uint[] red, uint[] green, uint[] blue) {
+			throw new NotImplementedException();
+			}
+
+		public void Write(uint index, uint[] data) {
+			throw new NotImplementedException();
+			}
+
+		public void Write(uint index, float[] red, float[] green, float[] blue) {
+			throw new NotImplementedException();
+			}
+
+		public void Write(uint index, float[] data) {
+			throw new NotImplementedException();
+			}
+
+		public void Write(uint index, string filename) {
+			throw new NotImplementedException();
+			}
+
+		public void VolatileWrite(uint[] red, uint[] green, uint[] blue) {
+			throw new NotImplementedException();
+			}
+
+		public void VolatileWrite(uint[] data) {
+			throw new NotImplementedException();
+			}
+
+		public void VolatileWrite(float[] red, float[] green, float[] blue) {
+			throw new NotImplementedException();
+			}
+
+		public void VolatileWrite(float[] data) {
+			throw new NotImplementedException();
+			}
 		#endregion
 
 		#region private Members
