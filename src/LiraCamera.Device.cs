@@ -164,154 +164,170 @@ namespace DalraVex
             _Close();
         }
 
-        public virtual ulong BootStatus
+        unsafe public virtual ulong BootStatus
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->BootStatus(); }
         }
 
-        public virtual bool SuperSpeed
+        unsafe public virtual bool SuperSpeed
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->SuperSpeed(); }
         }
 
-        public virtual string Name
+        unsafe public virtual string Name
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->Name(); }
         }
 
-        public virtual string SerialNumber
+        unsafe public virtual string SerialNumber
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->SerialNumber(); }
         }
 
-        public virtual string Version
+        unsafe public virtual string Version
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->Version(); }
         }
 
-        public virtual byte ActiveInterfaces
+        unsafe public virtual byte ActiveInterfaces
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->ActiveInterfaces(); }
         }
 
-        public virtual bool UseBulkEndPoint
+        unsafe public virtual bool UseBulkEndPoint
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->UseBulkEndPoint; }
+            set { m_pDevice->UseBulkEndPoint = value; }
         }
 
-        public virtual bool DisableIdleStates
+        unsafe public virtual bool DisableIdleStates
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->DisableIdleStates; }
+            set { m_pDevice->DisableIdleStates = value; }
         }
 
-        public virtual uint XferRequests
+        unsafe public virtual uint XferRequests
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->XferRequests; }
+            set { m_pDevice->XferRequests = value; }
         }
 
-        public virtual uint XferPeriods
+        unsafe public virtual uint XferPeriods
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->XferPeriods; }
+            set { m_pDevice->XferPeriods = value; }
         }
 
         public virtual bool XferActive
         {
-            get { throw new NotImplementedException(); }
+            get { return Acquire; }
         }
 
-        public virtual bool BandwidthLimitsAvailable
+        unsafe public virtual bool BandwidthLimitsAvailable
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->BandwidthLimitsAvailable(); }
         }
 
-        public virtual UnitInfo BandwidthLimitUnitInfo
+        unsafe public virtual UnitInfo BandwidthLimitUnitInfo
         {
-            get { throw new NotImplementedException(); }
+            get { string unit = m_pDevice->BandwidthLimitUnit(); return new UnitInfo(10, 0, 1, 1, unit, "1 " + unit); }
         }
 
         public virtual uint MaxReadBlockBytes
         {
-            get { throw new NotImplementedException(); }
+            get { return CDalraVex.LiraCamera.MaxReadBlockBytes; }
         }
 
         public virtual uint MaxWriteBlockBytes
         {
-            get { throw new NotImplementedException(); }
+            get { return CDalraVex.LiraCamera.MaxWriteBlockBytes; }
         }
 
-        public virtual bool OverTemperatureMonitorAvailable
+        unsafe public virtual bool OverTemperatureMonitorAvailable
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->OverTemperatureMonitorAvailable(); }
         }
 
-        public virtual OverTemperatureStatus OverTemperatureStatus
+        unsafe public virtual OverTemperatureStatus OverTemperatureStatus
         {
-            get { throw new NotImplementedException(); }
+            get { return (OverTemperatureStatus)m_pDevice->OverTemperatureStatus(); }
         }
 
-        public virtual bool OverTemperatureMonitorEnable
+        unsafe public virtual bool OverTemperatureMonitorEnable
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->OverTemperatureMonitorEnable; }
+            set { m_pDevice->OverTemperatureMonitorEnable = value; }
         }
 
-        public virtual void SetBandwidthLimits(uint[] values)
+        unsafe public virtual void SetBandwidthLimits(uint[] values)
         {
-            throw new NotImplementedException();
+            EltadorException.Check(m_pDevice->SetBandwidthLimits(values));
         }
 
-        public virtual uint[] GetBandwidthLimits()
+        unsafe public virtual uint[] GetBandwidthLimits()
         {
-            throw new NotImplementedException();
+            return m_pDevice->GetBandwidthLimits();
         }
 
-        public virtual uint[] GetAllowedBandwidthLimits()
+        unsafe public virtual uint[] GetAllowedBandwidthLimits()
         {
-            throw new NotImplementedException();
+            return m_pDevice->AllowedBandwidthLimits();
         }
 
         public virtual byte[] ReadBlockBytes(uint offset, uint nBytes)
         {
-            throw new NotImplementedException();
+            return (byte[])_ReadBlock(offset, new byte[nBytes]);
         }
 
         public virtual ushort[] ReadBlockWords(uint offset, uint nWords)
         {
-            throw new NotImplementedException();
+            return (ushort[])_ReadBlock(offset, new ushort[nWords]);
         }
 
         public virtual uint[] ReadBlockQuadlets(uint offset, uint nQuadlets)
         {
-            throw new NotImplementedException();
+            return (uint[])_ReadBlock(offset, new uint[nQuadlets]);
         }
 
         public virtual uint ReadRegister(uint offset)
         {
-            throw new NotImplementedException();
+            return ReadBlockQuadlets(offset, 1)[0];
         }
 
         public virtual void WriteBlock(uint offset, uint[] data)
         {
-            throw new NotImplementedException();
+            _WriteBlock(offset, data);
         }
 
         public virtual void WriteBlock(uint offset, ushort[] data)
         {
-            throw new NotImplementedException();
+            _WriteBlock(offset, data);
         }
 
         public virtual void WriteBlock(uint offset, byte[] data)
         {
-            throw new NotImplementedException();
+            _WriteBlock(offset, data);
         }
 
         public virtual void WriteRegister(uint offset, uint value)
         {
-            throw new NotImplementedException();
+            _WriteBlock(offset, new uint[] { value });
+        }
+
+        /// <summary>Registers go over the bus as bytes, little-endian; data is filled from them.</summary>
+        unsafe private Array _ReadBlock(uint offset, Array data)
+        {
+            byte[] bytes = new byte[Buffer.ByteLength(data)];
+            EltadorException.Check(m_pDevice->ReadBlock(offset, bytes));
+            Buffer.BlockCopy(bytes, 0, data, 0, bytes.Length);
+            return data;
+        }
+
+        unsafe private void _WriteBlock(uint offset, Array data)
+        {
+            byte[] bytes = new byte[Buffer.ByteLength(data)];
+            Buffer.BlockCopy(data, 0, bytes, 0, bytes.Length);
+            EltadorException.Check(m_pDevice->WriteBlock(offset, bytes));
         }
 
         #endregion

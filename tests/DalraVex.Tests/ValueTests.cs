@@ -1,0 +1,41 @@
+using System;
+using DalraVex;
+using Xunit;
+
+public class ValueTests
+{
+    [Fact]
+    public void ColorCodingCastsCompareAndRange()
+    {
+        Assert.True(new ColorCoding(4) == ColorCoding.RGB24);
+        Assert.True((ColorCoding)(byte)9 == ColorCoding.Raw8);
+        Assert.Equal(14, (byte)ColorCoding.BGR24);
+        Assert.True(ColorCoding.Mono8 != ColorCoding.Mono16);
+        Assert.False(ColorCoding.Raw16 != new ColorCoding(10));
+#pragma warning disable 618
+        Assert.True(ColorCoding.RGB8 == ColorCoding.RGB24 && ColorCoding.BGR8 == ColorCoding.BGR24 && ColorCoding.BGRA8 == ColorCoding.BGRA32);
+#pragma warning restore 618
+        Assert.True(ColorCoding.Undefined != ColorCoding.Mono8);
+        Assert.Throws<ArgumentOutOfRangeException>(() => new ColorCoding(18));
+        Assert.Throws<ArgumentOutOfRangeException>(() => (ColorCoding)(byte)ColorCoding.Undefined);
+    }
+
+    [Fact]
+    public void OtherValues()
+    {
+        ImageSize size = new ImageSize(640, 480);
+        Assert.Equal(640, size.Width);
+        Assert.Equal(480, size.Height);
+        Pair<int, string> pair = new Pair<int, string>(1, "a");
+        Assert.Equal("a", pair.Second);
+        Assert.Equal("Mode 0 (0 x 0)", default(VideoModeDescriptor).ToString());
+        using (LiraCamera camera = new LiraCamera())
+        {
+            Assert.Equal("1 MB/s", camera.BandwidthLimitUnitInfo.ToString());
+            Assert.Contains("99", Assert.Throws<EltadorException>(() => camera.Camera = 99).Message);
+        }
+        Assert.IsAssignableFrom<EltadorException>(new AcqThreadException("no buffers"));
+        Assert.IsAssignableFrom<EltadorException>(new LowSpeedException());
+        Assert.Equal("Invalid video mode parameters", new VideoModeException().Message);
+    }
+}
