@@ -34,18 +34,18 @@ namespace DalraVex {
 		#endregion
 
 		#region Interface ILineDelayControl Members
-		public bool Available {
-			get { throw new NotImplementedException(); }
+		unsafe public bool Available {
+			get { return m_control->Available; }
 			}
 
-		public bool Enabled {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public bool Enabled {
+			get { return m_control->Enabled; }
+			set { m_control->Enabled = value; }
 			}
 
-		public LineDelayDirection Direction {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public LineDelayDirection Direction {
+			get { return (LineDelayDirection)m_control->Direction; }
+			set { m_control->Direction = (int)value; }
 			}
 		#endregion
 

@@ -10,459 +10,467 @@ namespace DalraVex
     {
         #region Interface IVideoController Members
 
-        public virtual byte ADCResolution
+        unsafe public virtual byte ADCResolution
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->ADCResolution; }
+            set { EltadorException.Check(m_pDevice->SetADCResolution(value)); }
         }
 
-        public virtual bool ADCResolutionAvailable
+        unsafe public virtual bool ADCResolutionAvailable
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->IsOpen(); }
         }
 
-        public virtual byte MaxADCResolution
+        unsafe public virtual byte MaxADCResolution
         {
-            get { throw new NotImplementedException(); }
+            get { byte[] r = GetAvailableADCResolutions(); return r[r.Length - 1]; }
         }
 
-        public virtual byte MinADCResolution
+        unsafe public virtual byte MinADCResolution
         {
-            get { throw new NotImplementedException(); }
+            get { return GetAvailableADCResolutions()[0]; }
         }
 
-        public virtual bool BinningAvailable
+        unsafe public virtual bool BinningAvailable
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->IsOpen(); }
         }
 
-        public virtual bool BinningModeAvailable
+        unsafe public virtual bool BinningModeAvailable
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->IsOpen(); }
         }
 
-        public virtual BinningMode BinningMode
+        unsafe public virtual BinningMode BinningMode
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return (BinningMode)m_pDevice->BinningMode; }
+            set { m_pDevice->BinningMode = (int)value; }
         }
 
-        public virtual bool IsometricBinning
+        unsafe public virtual bool IsometricBinning
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->HorizontalBinning == m_pDevice->VerticalBinning; }
         }
 
-        public virtual ColorCoding ColorCoding
+        unsafe public virtual ColorCoding ColorCoding
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return new ColorCoding((byte)m_pDevice->ColorCoding); }
+            set { EltadorException.Check(m_pDevice->SetColorCoding((byte)value)); }
         }
 
-        public virtual decimal FrameRate
+        unsafe public virtual decimal FrameRate
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return (decimal)m_pDevice->FrameRate; }
+            set { EltadorException.Check(m_pDevice->SetFrameRate((double)value)); }
         }
 
-        public virtual UnitInfo FrameRateUnitInfo
+        unsafe public virtual UnitInfo FrameRateUnitInfo
         {
-            get { throw new NotImplementedException(); }
+            get { return new UnitInfo(10, 0, 1, 1, "Hz", "1 Hz"); }
         }
 
-        public virtual bool FrameRateAvailable
+        unsafe public virtual bool FrameRateAvailable
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->AreaScan; }
         }
 
-        public virtual byte HorizontalBinning
+        unsafe public virtual byte HorizontalBinning
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->HorizontalBinning; }
+            set { EltadorException.Check(m_pDevice->SetBinning(value, m_pDevice->VerticalBinning)); }
         }
 
-        public virtual ImageSize ImageSize
+        unsafe public virtual ImageSize ImageSize
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return new ImageSize((ushort)(ImageSizeX / UnitImageSizeX), (ushort)(ImageSizeY / UnitImageSizeY)); }
+            set { EltadorException.Check(m_pDevice->SetImageSize((ushort)(value.Width * UnitImageSizeX), (ushort)(value.Height * UnitImageSizeY))); }
         }
 
-        public virtual ushort ImageSizeX
+        unsafe public virtual ushort ImageSizeX
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->ImageSizeX; }
+            set { EltadorException.Check(m_pDevice->SetImageSize(value, m_pDevice->ImageSizeY)); }
         }
 
-        public virtual ushort ImageSizeY
+        unsafe public virtual ushort ImageSizeY
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->ImageSizeY; }
+            set { EltadorException.Check(m_pDevice->SetImageSize(m_pDevice->ImageSizeX, value)); }
         }
 
-        public virtual ushort ImageStartX
+        unsafe public virtual ushort ImageStartX
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->ImageStartX; }
+            set { EltadorException.Check(m_pDevice->SetImageStart(value, m_pDevice->ImageStartY)); }
         }
 
-        public virtual ushort ImageStartY
+        unsafe public virtual ushort ImageStartY
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->ImageStartY; }
+            set { EltadorException.Check(m_pDevice->SetImageStart(m_pDevice->ImageStartX, value)); }
         }
 
-        public virtual uint LinePeriod
+        unsafe public virtual uint LinePeriod
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->LinePeriod; }
+            set { EltadorException.Check(m_pDevice->SetLinePeriod(value)); }
         }
 
-        public virtual bool LinePeriodAvailable
+        unsafe public virtual bool LinePeriodAvailable
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->LineScan; }
         }
 
-        public virtual UnitInfo LinePeriodUnitInfo
+        unsafe public virtual UnitInfo LinePeriodUnitInfo
         {
-            get { throw new NotImplementedException(); }
+            get { return new UnitInfo(10, -6, 1, 1, "s", "1 us"); }
         }
 
-        public virtual decimal MaxFrameRate
+        unsafe public virtual decimal MaxFrameRate
         {
-            get { throw new NotImplementedException(); }
+            get { return (decimal)CDalraVex.LiraCamera.MaxFrameRate; }
         }
 
-        public virtual ushort MaxImageSizeX
+        unsafe public virtual ushort MaxImageSizeX
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->MaxImageSizeX; }
         }
 
-        public virtual ushort MaxImageSizeY
+        unsafe public virtual ushort MaxImageSizeY
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->MaxImageSizeY; }
         }
 
-        public virtual uint MaxLinePeriod
+        unsafe public virtual uint MaxLinePeriod
         {
-            get { throw new NotImplementedException(); }
+            get { return CDalraVex.LiraCamera.MaxLinePeriod; }
         }
 
-        public virtual uint MaxPacketSize
+        unsafe public virtual uint MaxPacketSize
         {
-            get { throw new NotImplementedException(); }
+            get { return CDalraVex.LiraCamera.MaxPacketSize; }
         }
 
-        public virtual decimal MinFrameRate
+        unsafe public virtual decimal MinFrameRate
         {
-            get { throw new NotImplementedException(); }
+            get { return (decimal)CDalraVex.LiraCamera.MinFrameRate; }
         }
 
-        public virtual ushort MinImageSizeX
+        unsafe public virtual ushort MinImageSizeX
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->UnitX; }
         }
 
-        public virtual ushort MinImageSizeY
+        unsafe public virtual ushort MinImageSizeY
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->UnitY; }
         }
 
-        public virtual uint MinLinePeriod
+        unsafe public virtual uint MinLinePeriod
         {
-            get { throw new NotImplementedException(); }
+            get { return CDalraVex.LiraCamera.MinLinePeriod; }
         }
 
-        public virtual uint MinPacketSize
+        unsafe public virtual uint MinPacketSize
         {
-            get { throw new NotImplementedException(); }
+            get { return CDalraVex.LiraCamera.MinPacketSize; }
         }
 
-        public virtual bool Monochromatic
+        unsafe public virtual bool Monochromatic
         {
-            get { throw new NotImplementedException(); }
+            get { return !m_pDevice->Color; }
         }
 
-        public virtual uint PacketSize
+        unsafe public virtual uint PacketSize
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->PacketSize; }
+            set { EltadorException.Check(m_pDevice->SetPacketSize(value)); }
         }
 
-        public virtual UnitInfo PacketSizeUnitInfo
+        unsafe public virtual UnitInfo PacketSizeUnitInfo
         {
-            get { throw new NotImplementedException(); }
+            get { return new UnitInfo(2, 0, 1, 1, "B", "1 B"); }
         }
 
-        public virtual bool PacketSizeAvailable
+        unsafe public virtual bool PacketSizeAvailable
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->IsOpen(); }
         }
 
-        public virtual bool PreserveRatesAvailable
+        unsafe public virtual bool PreserveRatesAvailable
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->IsOpen(); }
         }
 
-        public virtual bool PreserveRates
+        unsafe public virtual bool PreserveRates
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->PreserveRates; }
+            set { m_pDevice->PreserveRates = value; }
         }
 
-        public virtual IPatternGenControl PatternGen
+        unsafe public virtual IPatternGenControl PatternGen
         {
-            get { throw new NotImplementedException(); }
+            get { return m_PatternGen; }
         }
 
-        public virtual ILineDelayControl LineDelay
+        unsafe public virtual ILineDelayControl LineDelay
         {
-            get { throw new NotImplementedException(); }
+            get { return m_LineDelay; }
         }
 
-        public virtual ISubsamplingModeControl SubsamplingControl
+        unsafe public virtual ISubsamplingModeControl SubsamplingControl
         {
-            get { throw new NotImplementedException(); }
+            get { return m_SubsamplingControl; }
         }
 
-        public virtual ushort UnitImageSizeX
+        unsafe public virtual ushort UnitImageSizeX
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->UnitX; }
         }
 
-        public virtual ushort UnitImageSizeY
+        unsafe public virtual ushort UnitImageSizeY
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->UnitY; }
         }
 
-        public virtual ushort UnitImageStartX
+        unsafe public virtual ushort UnitImageStartX
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->UnitX; }
         }
 
-        public virtual ushort UnitImageStartY
+        unsafe public virtual ushort UnitImageStartY
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->UnitY; }
         }
 
-        public virtual byte VerticalBinning
+        unsafe public virtual byte VerticalBinning
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->VerticalBinning; }
+            set { EltadorException.Check(m_pDevice->SetBinning(m_pDevice->HorizontalBinning, value)); }
         }
 
-        public virtual byte VideoMode
+        unsafe public virtual byte VideoMode
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->VideoMode; }
+            set { EltadorException.Check(m_pDevice->SetVideoMode(value)); }
         }
 
-        public virtual bool FrameCombinerAvailable
+        unsafe public virtual bool FrameCombinerAvailable
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->IsOpen(); }
         }
 
-        public virtual ushort MaxFrameCombinerSize
+        unsafe public virtual ushort MaxFrameCombinerSize
         {
-            get { throw new NotImplementedException(); }
+            get { return CDalraVex.LiraCamera.MaxFrameCombinerSize; }
         }
 
-        public virtual ushort FrameCombinerSize
+        unsafe public virtual ushort FrameCombinerSize
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->FrameCombinerSize; }
+            set { EltadorException.Check(m_pDevice->SetFrameCombinerSize(value)); }
         }
 
-        public virtual uint MaxFrameCombinerTimeout
+        unsafe public virtual uint MaxFrameCombinerTimeout
         {
-            get { throw new NotImplementedException(); }
+            get { return CDalraVex.LiraCamera.MaxFrameCombinerTimeout; }
         }
 
-        public virtual uint FrameCombinerTimeout
+        unsafe public virtual uint FrameCombinerTimeout
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->FrameCombinerTimeout; }
+            set { EltadorException.Check(m_pDevice->SetFrameCombinerTimeout(value)); }
         }
 
-        public virtual UnitInfo FrameCombinerTimeoutUnitInfo
+        unsafe public virtual UnitInfo FrameCombinerTimeoutUnitInfo
         {
-            get { throw new NotImplementedException(); }
+            get { return new UnitInfo(10, -6, 10, 1, "s", "10 us"); }
         }
 
-        public virtual bool FrameCombinerExternalFlushAvailable
+        unsafe public virtual bool FrameCombinerExternalFlushAvailable
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->IsOpen(); }
         }
 
-        public virtual bool FrameCombinerExternalFlushEnabled
+        unsafe public virtual bool FrameCombinerExternalFlushEnabled
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->FrameCombinerExternalFlushEnabled; }
+            set { m_pDevice->FrameCombinerExternalFlushEnabled = value; }
         }
 
-        public virtual byte FrameCombinerExternalFlushInput
+        unsafe public virtual byte FrameCombinerExternalFlushInput
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->FrameCombinerExternalFlushInput; }
+            set { EltadorException.Check(m_pDevice->SetFrameCombinerExternalFlushInput(value)); }
         }
 
-        public virtual bool FrameCombinerInvertExternalFlushInput
+        unsafe public virtual bool FrameCombinerInvertExternalFlushInput
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->FrameCombinerInvertExternalFlushInput; }
+            set { m_pDevice->FrameCombinerInvertExternalFlushInput = value; }
         }
 
-        public virtual bool DisableOverlapAvailable
+        unsafe public virtual bool DisableOverlapAvailable
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->IsOpen(); }
         }
 
-        public virtual bool DisableOverlap
+        unsafe public virtual bool DisableOverlap
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->DisableOverlap; }
+            set { m_pDevice->DisableOverlap = value; }
         }
 
-        public virtual bool ShutterFloorAvailable
+        unsafe public virtual bool ShutterFloorAvailable
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->IsOpen(); }
         }
 
-        public virtual uint MaxShutterFloor
+        unsafe public virtual uint MaxShutterFloor
         {
-            get { throw new NotImplementedException(); }
+            get { return CDalraVex.LiraCamera.MaxShutterFloor; }
         }
 
-        public virtual uint MinShutterFloor
+        unsafe public virtual uint MinShutterFloor
         {
-            get { throw new NotImplementedException(); }
+            get { return CDalraVex.LiraCamera.MinShutterFloor; }
         }
 
-        public virtual uint ShutterFloor
+        unsafe public virtual uint ShutterFloor
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->ShutterFloor; }
+            set { EltadorException.Check(m_pDevice->SetShutterFloor(value)); }
         }
 
-        public virtual UnitInfo ShutterFloorUnitInfo
+        unsafe public virtual UnitInfo ShutterFloorUnitInfo
         {
-            get { throw new NotImplementedException(); }
+            get { return new UnitInfo(10, -6, 1, 1, "s", "1 us"); }
         }
 
-        public virtual short TimeStampExponent
+        unsafe public virtual short TimeStampExponent
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->TimeStampExponent; }
+            set { EltadorException.Check(m_pDevice->SetTimeStampExponent(value)); }
         }
 
-        public virtual bool TimeStampReadable
+        unsafe public virtual bool TimeStampReadable
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->IsOpen(); }
         }
 
-        public virtual ushort TimeStamp
+        unsafe public virtual ushort TimeStamp
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->TimeStamp(); }
         }
 
-        public virtual bool ExposureModeAvailable
+        unsafe public virtual bool ExposureModeAvailable
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->AreaScan; }
         }
 
-        public virtual ExposureMode ExposureMode
+        unsafe public virtual ExposureMode ExposureMode
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return (ExposureMode)m_pDevice->ExposureMode; }
+            set { EltadorException.Check(m_pDevice->SetExposureMode((int)value)); }
         }
 
-        public virtual bool PolarizedOutputAvailable
+        unsafe public virtual bool PolarizedOutputAvailable
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->AreaScan; }
         }
 
-        public virtual PolarizedOutput PolarizedOutput
+        unsafe public virtual PolarizedOutput PolarizedOutput
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return (PolarizedOutput)m_pDevice->PolarizedOutput; }
+            set { EltadorException.Check(m_pDevice->SetPolarizedOutput((int)value)); }
         }
 
-        public virtual bool ProfilometerMode
+        unsafe public virtual bool ProfilometerMode
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->ProfilometerMode; }
         }
 
-        public virtual bool DequarteredMode
+        unsafe public virtual bool DequarteredMode
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->DequarteredMode; }
         }
 
-        public virtual byte[] GetAvailableADCResolutions()
+        unsafe public virtual byte[] GetAvailableADCResolutions()
         {
-            throw new NotImplementedException();
+            return m_pDevice->ADCResolutions();
         }
 
-        public virtual BinningMode[] GetAvailableBinningModes()
+        unsafe public virtual BinningMode[] GetAvailableBinningModes()
         {
-            throw new NotImplementedException();
+            return new BinningMode[] { BinningMode.Sum, BinningMode.Average };
         }
 
-        public virtual BinningProperty[] GetAvailableBinningProperties()
+        unsafe public virtual BinningProperty[] GetAvailableBinningProperties()
         {
-            throw new NotImplementedException();
+            return new BinningProperty[] { BinningProperty.Centered };
         }
 
-        public virtual void SetEnabledBinningProperties(BinningProperty[] properties)
+        unsafe public virtual void SetEnabledBinningProperties(BinningProperty[] properties)
         {
-            throw new NotImplementedException();
+            m_pDevice->BinningCentered = Array.IndexOf(properties, BinningProperty.Centered) >= 0;
         }
 
-        public virtual BinningProperty[] GetEnabledBinningProperties()
+        unsafe public virtual BinningProperty[] GetEnabledBinningProperties()
         {
-            throw new NotImplementedException();
+            return m_pDevice->BinningCentered ? GetAvailableBinningProperties() : new BinningProperty[0];
         }
 
-        public virtual ColorCoding[] GetAvailableColorCoding()
+        unsafe public virtual ColorCoding[] GetAvailableColorCoding()
         {
-            throw new NotImplementedException();
+            return Array.ConvertAll(m_pDevice->ColorCodings(), c => new ColorCoding((byte)c));
         }
 
-        public virtual byte[] GetAvailableHorizontalBinnings()
+        unsafe public virtual byte[] GetAvailableHorizontalBinnings()
         {
-            throw new NotImplementedException();
+            return m_pDevice->HorizontalBinnings();
         }
 
-        public virtual byte[] GetAvailableVerticalBinnings()
+        unsafe public virtual byte[] GetAvailableVerticalBinnings()
         {
-            throw new NotImplementedException();
+            return m_pDevice->VerticalBinnings();
         }
 
-        public virtual VideoModeDescriptor[] GetAvailableVideoModes()
+        unsafe public virtual VideoModeDescriptor[] GetAvailableVideoModes()
         {
-            throw new NotImplementedException();
+            byte[] modes = m_pDevice->VideoModes();
+            VideoModeDescriptor[] r = new VideoModeDescriptor[modes.Length];
+            for (int i = 0; i < r.Length; i++)
+            {
+                r[i]._VideoMode = modes[i];
+                m_pDevice->ModeSize(modes[i], out r[i]._MaxImageSizeX, out r[i]._MaxImageSizeY);
+                r[i]._ColorCodingArray = GetAvailableColorCoding();
+            }
+            return r;
         }
 
-        public virtual byte[] GetAvailableFrameCombinerExternalFlushInputs()
+        unsafe public virtual byte[] GetAvailableFrameCombinerExternalFlushInputs()
         {
-            throw new NotImplementedException();
+            return m_pDevice->FrameCombinerExternalFlushInputs();
         }
 
-        public virtual void FrameCombinerFlush()
+        unsafe public virtual void FrameCombinerFlush()
         {
-            throw new NotImplementedException();
+            m_pDevice->FrameCombinerFlush();
         }
 
-        public virtual short[] GetAvailableTimeStampExponents()
+        unsafe public virtual short[] GetAvailableTimeStampExponents()
         {
-            throw new NotImplementedException();
+            return m_pDevice->TimeStampExponents();
         }
 
-        public virtual ExposureMode[] GetAvailableExposureModes()
+        unsafe public virtual ExposureMode[] GetAvailableExposureModes()
         {
-            throw new NotImplementedException();
+            return Array.ConvertAll(m_pDevice->ExposureModes(), m => (ExposureMode)m);
         }
 
-        public virtual PolarizedOutput[] GetAvailablePolarizedOutputs()
+        unsafe public virtual PolarizedOutput[] GetAvailablePolarizedOutputs()
         {
-            throw new NotImplementedException();
+            return Array.ConvertAll(m_pDevice->PolarizedOutputs(), p => (PolarizedOutput)p);
         }
 
         #endregion

@@ -34,13 +34,13 @@ namespace DalraVex {
 		#endregion
 
 		#region Interface IPatternGenControl Members
-		public bool Available {
-			get { throw new NotImplementedException(); }
+		unsafe public bool Available {
+			get { return m_control->Available; }
 			}
 
-		public bool Enabled {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public bool Enabled {
+			get { return m_control->Enabled; }
+			set { m_control->Enabled = value; }
 			}
 		#endregion
 

@@ -33,17 +33,17 @@ namespace DalraVex {
 		#endregion
 
 		#region Interface ISubsamplingModeControl Members
-		public bool Available {
-			get { throw new NotImplementedException(); }
+		unsafe public bool Available {
+			get { return m_control->Available; }
 			}
 
-		public SubsamplingMode Mode {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public SubsamplingMode Mode {
+			get { return (SubsamplingMode)m_control->Mode; }
+			set { m_control->Mode = (int)value; }
 			}
 
-		public SubsamplingMode[] GetAvailableModes() {
-			throw new NotImplementedException();
+		unsafe public SubsamplingMode[] GetAvailableModes() {
+			return Array.ConvertAll(m_control->Modes(), m => (SubsamplingMode)m);
 			}
 		#endregion
 
