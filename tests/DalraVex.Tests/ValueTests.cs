@@ -23,16 +23,17 @@ public class ValueTests
     [Fact]
     public void OtherValues()
     {
-        ImageSize size = new ImageSize(640, 480);
-        Assert.Equal(640, size.Width);
-        Assert.Equal(480, size.Height);
         Pair<int, string> pair = new Pair<int, string>(1, "a");
         Assert.Equal("a", pair.Second);
-        Assert.Equal("Mode 0 (0 x 0)", default(VideoModeDescriptor).ToString());
         using (LiraCamera camera = new LiraCamera())
         {
-            Assert.Equal("1 MB/s", camera.BandwidthLimitUnitInfo.ToString());
             Assert.Contains("99", Assert.Throws<EltadorException>(() => camera.Camera = 99).Message);
+            camera.Camera = 0;
+            camera.ImageSize = new ImageSize(80, 60);
+            Assert.Equal(80, camera.ImageSize.Width);
+            Assert.Equal(60, camera.ImageSize.Height);
+            Assert.Equal("Mode 1 (640 x 512)", camera.GetAvailableVideoModes()[1].ToString());
+            Assert.Equal("1 MB/s", camera.BandwidthLimitUnitInfo.ToString());
         }
         Assert.IsAssignableFrom<EltadorException>(new AcqThreadException("no buffers"));
         Assert.IsAssignableFrom<EltadorException>(new LowSpeedException());
