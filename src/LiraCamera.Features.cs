@@ -12,380 +12,383 @@ namespace DalraVex
 
         public virtual bool AutoExposure
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return GetFeatureAuto(Feature.Shutter); }
+            set { SetFeatureAuto(Feature.Shutter, value); }
         }
 
         public virtual uint AutoExposureLimit
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return GetFeatureValue(Feature.AutoExposureLimit); }
+            set { SetFeatureValue(Feature.AutoExposureLimit, value); }
         }
 
         public virtual uint AutoExposureRef
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return GetFeatureValue(Feature.AutoExposureRef); }
+            set { SetFeatureValue(Feature.AutoExposureRef, value); }
         }
 
-        public virtual bool LightMeterROIAvailable
+        unsafe public virtual bool LightMeterROIAvailable
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->LightMeterROIAvailable(); }
         }
 
-        public virtual ushort LightMeterROIStartX
+        unsafe public virtual ushort LightMeterROIStartX
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->LightMeterROIStartX; }
+            set { SetLightMeterROI(value, LightMeterROIStartY, LightMeterROISizeX, LightMeterROISizeY); }
         }
 
-        public virtual ushort LightMeterROIStartY
+        unsafe public virtual ushort LightMeterROIStartY
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->LightMeterROIStartY; }
+            set { SetLightMeterROI(LightMeterROIStartX, value, LightMeterROISizeX, LightMeterROISizeY); }
         }
 
-        public virtual ushort LightMeterROISizeX
+        unsafe public virtual ushort LightMeterROISizeX
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->LightMeterROISizeX; }
+            set { SetLightMeterROI(LightMeterROIStartX, LightMeterROIStartY, value, LightMeterROISizeY); }
         }
 
-        public virtual ushort LightMeterROISizeY
+        unsafe public virtual ushort LightMeterROISizeY
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->LightMeterROISizeY; }
+            set { SetLightMeterROI(LightMeterROIStartX, LightMeterROIStartY, LightMeterROISizeX, value); }
         }
 
         public virtual uint Brightness
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return GetFeatureValue(Feature.Brightness); }
+            set { SetFeatureValue(Feature.Brightness, value); }
         }
 
         public virtual uint CDSGain
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return GetFeatureValue(Feature.CDSGain); }
+            set { SetFeatureValue(Feature.CDSGain, value); }
         }
 
         public virtual uint MaxFullWellCapacity
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return GetFeatureValue(Feature.MaxFullWellCapacity); }
+            set { SetFeatureValue(Feature.MaxFullWellCapacity, value); }
         }
 
         public virtual uint Contrast
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return GetFeatureValue(Feature.Contrast); }
+            set { SetFeatureValue(Feature.Contrast, value); }
         }
 
         public virtual uint DigitalGain
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return GetFeatureValue(Feature.DigitalGain); }
+            set { SetFeatureValue(Feature.DigitalGain, value); }
         }
 
         public virtual uint Gain
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return GetFeatureValue(Feature.Gain); }
+            set { SetFeatureValue(Feature.Gain, value); }
         }
 
         public virtual uint Gamma
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return GetFeatureValue(Feature.Gamma); }
+            set { SetFeatureValue(Feature.Gamma, value); }
         }
 
         public virtual bool GammaEnabled
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return GetFeatureOn(Feature.Gamma); }
+            set { SetFeatureOn(Feature.Gamma, value); }
         }
 
         public virtual uint Hue
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return GetFeatureValue(Feature.Hue); }
+            set { SetFeatureValue(Feature.Hue, value); }
         }
 
         public virtual uint LutIndex
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return GetFeatureValue(Feature.LutIndex); }
+            set { SetFeatureValue(Feature.LutIndex, value); }
         }
 
         public virtual uint Luma
         {
-            get { throw new NotImplementedException(); }
+            get { return GetFeatureValue(Feature.Luma); }
         }
 
         public virtual uint Saturation
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return GetFeatureValue(Feature.Saturation); }
+            set { SetFeatureValue(Feature.Saturation, value); }
         }
 
         public virtual uint Sharpness
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return GetFeatureValue(Feature.Sharpness); }
+            set { SetFeatureValue(Feature.Sharpness, value); }
         }
 
         public virtual uint Shutter
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return GetFeatureValue(Feature.Shutter); }
+            set { SetFeatureValue(Feature.Shutter, value); }
         }
 
         public virtual float Temperature
         {
-            get { throw new NotImplementedException(); }
+            get { return GetFeatureValueFloat(Feature.Temperature); }
         }
 
         public virtual float HighResShutter
         {
-            get { throw new NotImplementedException(); }
+            get { return GetFeatureValueFloat(Feature.HighResShutter); }
         }
 
         public virtual float ShutterResolution
         {
-            get { throw new NotImplementedException(); }
+            get { return GetFeatureValueFloat(Feature.ShutterResolution); }
         }
 
         public virtual float HighResFramePeriod
         {
-            get { throw new NotImplementedException(); }
+            get { return GetFeatureValueFloat(Feature.HighResFramePeriod); }
         }
 
         public virtual float HighResLinePeriod
         {
-            get { throw new NotImplementedException(); }
+            get { return GetFeatureValueFloat(Feature.HighResLinePeriod); }
         }
 
         public virtual uint WhiteBalanceUB
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return GetFeatureValue(Feature.WhiteBalance) >> 16; }
+            set { SetFeatureValue(Feature.WhiteBalance, value << 16 | WhiteBalanceVR); }
         }
 
         public virtual uint WhiteBalanceVR
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return GetFeatureValue(Feature.WhiteBalance) & 0xFFFF; }
+            set { SetFeatureValue(Feature.WhiteBalance, WhiteBalanceUB << 16 | value); }
         }
 
-        public virtual bool ColorCorrectionMatrixEnabled
+        unsafe public virtual bool ColorCorrectionMatrixEnabled
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->ColorCorrectionEnabled; }
+            set { EltadorException.Check(m_pDevice->SetColorCorrectionEnabled(value)); }
         }
 
         public virtual uint EdgeDetectionThreshold
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return GetFeatureValue(Feature.EdgeDetectionThreshold); }
+            set { SetFeatureValue(Feature.EdgeDetectionThreshold, value); }
         }
 
         public virtual uint WhiteBalanceRed
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return GetFeatureValue(Feature.WhiteBalanceRed); }
+            set { SetFeatureValue(Feature.WhiteBalanceRed, value); }
         }
 
         public virtual uint WhiteBalanceGreen
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return GetFeatureValue(Feature.WhiteBalanceGreen); }
+            set { SetFeatureValue(Feature.WhiteBalanceGreen, value); }
         }
 
         public virtual uint WhiteBalanceBlue
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return GetFeatureValue(Feature.WhiteBalanceBlue); }
+            set { SetFeatureValue(Feature.WhiteBalanceBlue, value); }
         }
 
         public virtual uint PolarizedSaturationThresholdMin
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return GetFeatureValue(Feature.PolarizedSaturationThresholds) & 0xFFFF; }
+            set { SetFeatureValue(Feature.PolarizedSaturationThresholds, PolarizedSaturationThresholdMax << 16 | value); }
         }
 
         public virtual uint PolarizedSaturationThresholdMax
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return GetFeatureValue(Feature.PolarizedSaturationThresholds) >> 16; }
+            set { SetFeatureValue(Feature.PolarizedSaturationThresholds, value << 16 | PolarizedSaturationThresholdMin); }
         }
 
         public virtual void AutoExposureRefSetPoint()
         {
-            throw new NotImplementedException();
+            AutoExposureRef = Luma;
         }
 
-        public virtual void SetLightMeterROI(ushort startX, ushort startY, ushort sizeX, ushort sizeY)
+        unsafe public virtual void SetLightMeterROI(ushort startX, ushort startY, ushort sizeX, ushort sizeY)
         {
-            throw new NotImplementedException();
+            EltadorException.Check(m_pDevice->SetLightMeterROI(startX, startY, sizeX, sizeY));
         }
 
         public virtual bool WhiteBalance()
         {
-            throw new NotImplementedException();
+            return FeatureOnePush(Feature.WhiteBalance);
         }
 
-        public virtual void SetFeatureValue(Feature feature, uint value)
+        unsafe public virtual void SetFeatureValue(Feature feature, uint value)
         {
-            throw new NotImplementedException();
+            EltadorException.Check(m_pDevice->SetFeatureValue((int)feature, value));
         }
 
-        public virtual bool GetFeatureWriteCapabilityDuringAcquisition(Feature feature)
+        unsafe public virtual bool GetFeatureWriteCapabilityDuringAcquisition(Feature feature)
         {
-            throw new NotImplementedException();
+            return m_pDevice->Has((int)feature, CDalraVex.Cap.Acq);
         }
 
-        public virtual uint GetFeatureValue(Feature feature)
+        unsafe public virtual uint GetFeatureValue(Feature feature)
         {
-            throw new NotImplementedException();
+            return m_pDevice->GetFeatureValue((int)feature);
         }
 
-        public virtual void SetFeatureValueFloat(Feature feature, float value)
+        unsafe public virtual void SetFeatureValueFloat(Feature feature, float value)
         {
-            throw new NotImplementedException();
+            EltadorException.Check(m_pDevice->SetFeatureValueFloat((int)feature, value));
         }
 
-        public virtual float GetFeatureValueFloat(Feature feature)
+        unsafe public virtual float GetFeatureValueFloat(Feature feature)
         {
-            throw new NotImplementedException();
+            return m_pDevice->GetFeatureValueFloat((int)feature);
         }
 
-        public virtual void SetFeatureAuto(Feature feature, bool value)
+        unsafe public virtual void SetFeatureAuto(Feature feature, bool value)
         {
-            throw new NotImplementedException();
+            EltadorException.Check(m_pDevice->SetFeatureAuto((int)feature, value));
         }
 
-        public virtual bool GetFeatureAuto(Feature feature)
+        unsafe public virtual bool GetFeatureAuto(Feature feature)
         {
-            throw new NotImplementedException();
+            return m_pDevice->GetFeatureAuto((int)feature);
         }
 
-        public virtual void SetFeatureOn(Feature feature, bool value)
+        unsafe public virtual void SetFeatureOn(Feature feature, bool value)
         {
-            throw new NotImplementedException();
+            EltadorException.Check(m_pDevice->SetFeatureOn((int)feature, value));
         }
 
         public virtual void SetFeatureOff(Feature feature)
         {
-            throw new NotImplementedException();
+            SetFeatureOn(feature, false);
         }
 
-        public virtual bool GetFeatureOn(Feature feature)
+        unsafe public virtual bool GetFeatureOn(Feature feature)
         {
-            throw new NotImplementedException();
+            return m_pDevice->GetFeatureOn((int)feature);
         }
 
-        public virtual bool FeatureOnePush(Feature feature)
+        unsafe public virtual bool FeatureOnePush(Feature feature)
         {
-            throw new NotImplementedException();
+            return m_pDevice->OnePush((int)feature);
         }
 
-        public virtual void SetColorCorrectionMatrix(float[,] matrix)
+        unsafe public virtual void SetColorCorrectionMatrix(float[,] matrix)
         {
-            throw new NotImplementedException();
+            EltadorException.Check(m_pDevice->SetColorCorrectionMatrix(matrix));
         }
 
-        public virtual float[,] GetColorCorrectionMatrix()
+        unsafe public virtual float[,] GetColorCorrectionMatrix()
         {
-            throw new NotImplementedException();
+            return m_pDevice->GetColorCorrectionMatrix();
         }
 
-        public virtual void SetColorCorrectionOffset(float[] offset)
+        unsafe public virtual void SetColorCorrectionOffset(float[] offset)
         {
-            throw new NotImplementedException();
+            EltadorException.Check(m_pDevice->SetColorCorrectionOffset(offset));
         }
 
-        public virtual float[] GetColorCorrectionOffset()
+        unsafe public virtual float[] GetColorCorrectionOffset()
         {
-            throw new NotImplementedException();
+            return m_pDevice->GetColorCorrectionOffset();
         }
 
         #endregion
 
         #region Interface IFeatureInquireable Members
 
-        public virtual bool ColorCorrectionMatrixAvailable
+        unsafe public virtual bool ColorCorrectionMatrixAvailable
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->ColorCorrectionAvailable(); }
         }
 
         public virtual float ColorCorrectionMatrixMaxCoefficient
         {
-            get { throw new NotImplementedException(); }
+            get { return CDalraVex.LiraCamera.ColorCorrectionMax; }
         }
 
         public virtual float ColorCorrectionMatrixMinCoefficient
         {
-            get { throw new NotImplementedException(); }
+            get { return CDalraVex.LiraCamera.ColorCorrectionMin; }
         }
 
-        public virtual uint GetFeatureMax(Feature feature)
+        unsafe public virtual uint GetFeatureMax(Feature feature)
         {
-            throw new NotImplementedException();
+            return (uint)m_pDevice->FeatureMax((int)feature);
         }
 
-        public virtual uint GetFeatureMin(Feature feature)
+        unsafe public virtual uint GetFeatureMin(Feature feature)
         {
-            throw new NotImplementedException();
+            return (uint)m_pDevice->FeatureMin((int)feature);
         }
 
-        public virtual float GetFeatureMaxFloat(Feature feature)
+        unsafe public virtual float GetFeatureMaxFloat(Feature feature)
         {
-            throw new NotImplementedException();
+            return (float)m_pDevice->FeatureMax((int)feature);
         }
 
-        public virtual float GetFeatureMinFloat(Feature feature)
+        unsafe public virtual float GetFeatureMinFloat(Feature feature)
         {
-            throw new NotImplementedException();
+            return (float)m_pDevice->FeatureMin((int)feature);
         }
 
-        public virtual bool GetFeaturePresence(Feature feature)
+        unsafe public virtual bool GetFeaturePresence(Feature feature)
         {
-            throw new NotImplementedException();
+            return m_pDevice->Present((int)feature);
         }
 
-        public virtual bool GetFeatureFloatCapability(Feature feature)
+        unsafe public virtual bool GetFeatureFloatCapability(Feature feature)
         {
-            throw new NotImplementedException();
+            return m_pDevice->Has((int)feature, CDalraVex.Cap.Float);
         }
 
-        public virtual bool GetFeatureReadCapability(Feature feature)
+        unsafe public virtual bool GetFeatureReadCapability(Feature feature)
         {
-            throw new NotImplementedException();
+            return m_pDevice->Has((int)feature, CDalraVex.Cap.Read);
         }
 
-        public virtual bool GetFeatureWriteCapability(Feature feature)
+        unsafe public virtual bool GetFeatureWriteCapability(Feature feature)
         {
-            throw new NotImplementedException();
+            return m_pDevice->Has((int)feature, CDalraVex.Cap.Write);
         }
 
-        public virtual bool GetFeatureAutoCapability(Feature feature)
+        unsafe public virtual bool GetFeatureAutoCapability(Feature feature)
         {
-            throw new NotImplementedException();
+            return m_pDevice->Has((int)feature, CDalraVex.Cap.Auto);
         }
 
-        public virtual bool GetFeatureOnOffCapability(Feature feature)
+        unsafe public virtual bool GetFeatureOnOffCapability(Feature feature)
         {
-            throw new NotImplementedException();
+            return m_pDevice->Has((int)feature, CDalraVex.Cap.OnOff);
         }
 
-        public virtual bool GetFeatureOnePushCapability(Feature feature)
+        unsafe public virtual bool GetFeatureOnePushCapability(Feature feature)
         {
-            throw new NotImplementedException();
+            return m_pDevice->Has((int)feature, CDalraVex.Cap.OnePush);
         }
 
-        public virtual UnitInfo GetFeatureUnitInfo(Feature feature)
+        unsafe public virtual UnitInfo GetFeatureUnitInfo(Feature feature)
         {
-            throw new NotImplementedException();
+            int exponent;
+            float multiplier;
+            string text, unit = m_pDevice->GetFeatureUnit((int)feature, out exponent, out multiplier, out text);
+            return new UnitInfo(10, exponent, multiplier, multiplier * Math.Pow(10, exponent), unit, text);
         }
 
         #endregion
