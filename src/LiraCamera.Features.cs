@@ -388,7 +388,7 @@ namespace DalraVex
             int exponent;
             float multiplier;
             string text, unit = m_pDevice->GetFeatureUnit((int)feature, out exponent, out multiplier, out text);
-            return new UnitInfo(10, exponent, multiplier, multiplier * Math.Pow(10, exponent), unit, text);
+            return new UnitInfo(10, exponent, multiplier, multiplier, unit, text);
         }
 
         #endregion
