@@ -5,6 +5,8 @@
  */
 using System;
 using System.Collections.Generic; // for Generable collections
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
 
 using DalraVex.Interfaces;
@@ -70,53 +72,85 @@ namespace DalraVex {
 		#endregion
 		#region Construction / Destruction
 		unsafe internal BufferPtr(CDalraVex.BufferPtr* buffer) {
-			throw new NotImplementedException();
+			m_ppBuffer = m_buffer = buffer;
 			}
 
 		private void OnDispose() {
-			throw new NotImplementedException();
+			if (_ChunkData != null) _ChunkData.Dispose();
+			OnFinalize();
 			}
 
-		private void OnFinalize() {
-			throw new NotImplementedException();
+		unsafe private void OnFinalize() {
+			NativeModule.delete(m_buffer);
+			m_ppBuffer = m_buffer = null;
 			}
 		#endregion
 
 		#region public Members
-		public uint Size {
-			get { throw new NotImplementedException(); }
+		unsafe public uint Size {
+			get { return m_buffer->Size; }
 			}
 
-		public byte this[int index] {
-			get { throw new NotImplementedException(); }
+		unsafe public byte this[int index] {
+			get { return m_buffer->Data[index]; }
 			}
 
-		public ChunkData ChunkData {
-			get { throw new NotImplementedException(); }
+		unsafe public ChunkData ChunkData {
+			get {
+				if (_ChunkData == null) _ChunkData = new ChunkData((CDalraVex.ChunkData*)m_buffer->Chunk);
+				return _ChunkData;
+				}
 			}
 
-		public System.Drawing.Bitmap ToBitmap() {
-			throw new NotImplementedException();
+		/// <summary>
+		/// Mono8 and Raw8 give an 8 bpp grey bitmap, RGB24 and BGR24 24 bpp, BGRA32 32 bpp ARGB; the
+		/// rows are read in the buffer's line order.
+		/// </summary>
+		unsafe public Bitmap ToBitmap() {
+			CDalraVex.BufferPtr* b = m_buffer;
+			int w = b->Width, h = b->Height, cc = b->ColorCoding, bpp = CDalraVex.LiraCamera.Bpp(cc);
+			PixelFormat format = bpp == 4 ? PixelFormat.Format32bppArgb : bpp == 3 ? PixelFormat.Format24bppRgb : PixelFormat.Format8bppIndexed;
+			Bitmap bmp = new Bitmap(w, h, format);
+			if (bpp == 1) {
+				ColorPalette palette = bmp.Palette;
+				for (int i = 0; i < 256; i++) palette.Entries[i] = Color.FromArgb(i, i, i);
+				bmp.Palette = palette;
+				}
+			BitmapData data = bmp.LockBits(new Rectangle(0, 0, w, h), ImageLockMode.WriteOnly, format);
+			for (int y = 0; y < h; y++) {
+				byte* src = b->Data + (b->LineOrder == 1 ? h - 1 - y : y) * w * bpp, dst = (byte*)data.Scan0 + y * data.Stride;
+				Buffer.MemoryCopy(src, dst, w * bpp, w * bpp);
+				if (cc == 4)
+					for (int x = 0; x < w * 3; x += 3) { dst[x] = src[x + 2]; dst[x + 2] = src[x]; }
+				}
+			bmp.UnlockBits(data);
+			return bmp;
 			}
 
-		public void ToBitmap(byte[] buffer) {
-			throw new NotImplementedException();
+		/// <summary>
+		/// Copies the image and then its chunk data (ImageLength bytes).
+		/// </summary>
+		unsafe public void ToBitmap(byte[] buffer) {
+			ToArray(buffer);
+			if (m_buffer->ChunkSize > 0) Marshal.Copy((IntPtr)m_buffer->Chunk, buffer, (int)m_buffer->Size, (int)m_buffer->ChunkSize);
 			}
 
 		public byte[] ToBitmapData() {
-			throw new NotImplementedException();
+			return ToArray();
 			}
 
 		public void ToBitmapData(byte[] buffer) {
-			throw new NotImplementedException();
+			ToArray(buffer);
 			}
 
 		public byte[] ToArray() {
-			throw new NotImplementedException();
+			byte[] buffer = new byte[Size];
+			ToArray(buffer);
+			return buffer;
 			}
 
-		public void ToArray(byte[] buffer) {
-			throw new NotImplementedException();
+		unsafe public void ToArray(byte[] buffer) {
+			Marshal.Copy((IntPtr)m_buffer->Data, buffer, 0, (int)m_buffer->Size);
 			}
 		#endregion
 

@@ -12,7 +12,7 @@ namespace DalraVex {
 		#region Nested classes
 		public class Line : IDisposable {
 			unsafe internal Line(CDalraVex.ChunkData.Line* line) {
-				throw new NotImplementedException();
+				m_pLine = line;
 				}
 
 			#region private Methods
@@ -43,16 +43,25 @@ namespace DalraVex {
 			}
 		#endregion
 
-		internal ChunkData(ChunkData source) {
-			throw new NotImplementedException();
+		/// <summary>
+		/// Keeps its own copy of the native chunk data, so it outlives the frame it came with.
+		/// </summary>
+		unsafe internal ChunkData(CDalraVex.ChunkData* chunk) {
+			m_pChunkData = chunk == null ? null : CDalraVex.ChunkData.Copy(chunk);
 			}
 
-		private void _InitLines() {
-			throw new NotImplementedException();
+		unsafe internal ChunkData(ChunkData source) : this(source.m_pChunkData) {
 			}
 
-		private void OnDispose() {
-			throw new NotImplementedException();
+		unsafe private void _InitLines() {
+			m_pLines = new Line[m_pChunkData == null ? 0 : m_pChunkData->LineCount];
+			for (int i = 0; i < m_pLines.Length; i++) m_pLines[i] = new Line(CDalraVex.ChunkData.GetLine(m_pChunkData, i));
+			}
+
+		unsafe private void OnDispose() {
+			if (m_pLines != null) foreach (Line line in m_pLines) line.Dispose();
+			NativeModule.delete(m_pChunkData);
+			m_pChunkData = null;
 			}
 
 		public ChunkData.Line[] Lines {

@@ -3,6 +3,8 @@ namespace DalraVex
     using System;
     using System.Collections.ObjectModel;
     using System.Drawing;
+    using System.Drawing.Imaging;
+    using System.IO;
     using System.Windows.Forms;
     using DalraVex.Interfaces;
 
@@ -10,201 +12,227 @@ namespace DalraVex
     {
         #region Interface IVideoController Members
 
-        public virtual bool Acquire
+        unsafe public virtual bool Acquire
         {
-            get { return false; } // SKELETON: acquisition helper replaces
-            set { }
+            get { return m_pDevice->Acquiring(); }
+            set { if (value) EltadorException.Check(m_pDevice->StartAcquisition()); else m_pDevice->StopAcquisition(); }
         }
 
-        public virtual bool ChunkDataAvailable
+        unsafe public virtual bool ChunkDataAvailable
         {
-            get { throw new NotImplementedException(); }
+            get { return GetAvailableChunkDataFields().Length > 0; }
         }
 
-        public virtual bool EnableChunkData
+        unsafe public virtual bool EnableChunkData
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->EnableChunkData; }
+            set { m_pDevice->EnableChunkData = value; }
         }
 
-        public virtual void DisableChunkDataField(ChunkDataField field)
+        unsafe public virtual void DisableChunkDataField(ChunkDataField field)
         {
-            throw new NotImplementedException();
+            m_pDevice->ChunkFields &= ~(1u << (int)field);
         }
 
-        public virtual void EnableChunkDataField(ChunkDataField field)
+        unsafe public virtual void EnableChunkDataField(ChunkDataField field)
         {
-            throw new NotImplementedException();
+            m_pDevice->ChunkFields |= 1u << (int)field;
         }
 
-        public virtual ChunkDataField[] GetAvailableChunkDataFields()
+        unsafe public virtual ChunkDataField[] GetAvailableChunkDataFields()
         {
-            throw new NotImplementedException();
+            return Array.ConvertAll(m_pDevice->GetAvailableChunkDataFields(), f => (ChunkDataField)f);
         }
 
-        public virtual ChunkDataField[] GetEnabledChunkDataFields()
+        unsafe public virtual ChunkDataField[] GetEnabledChunkDataFields()
         {
-            throw new NotImplementedException();
+            return Array.FindAll(GetAvailableChunkDataFields(), f => (m_pDevice->ChunkFields >> (int)f & 1) != 0);
         }
 
-        public virtual void SetEnabledChunkDataFields(ChunkDataField[] fields)
+        unsafe public virtual void SetEnabledChunkDataFields(ChunkDataField[] fields)
         {
-            throw new NotImplementedException();
+            m_pDevice->ChunkFields = 0;
+            foreach (ChunkDataField f in fields)
+                EnableChunkDataField(f);
         }
 
         #endregion
 
         #region Interface IVideoSource Members
 
-        public virtual bool EnableImageThread
+        unsafe public virtual bool EnableImageThread
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->EnableImageThread; }
+            set { m_pDevice->EnableImageThread = value; }
         }
 
-        public virtual uint NumOfImageConversionThreads
+        unsafe public virtual uint NumOfImageConversionThreads
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->NumOfImageConversionThreads; }
+            set { m_pDevice->NumOfImageConversionThreads = value; }
         }
 
-        public virtual uint NumOfAcquiredFrames
+        unsafe public virtual uint NumOfAcquiredFrames
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->AcquiredFrames; }
         }
 
-        public virtual FlipMode Flip
+        unsafe public virtual FlipMode Flip
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return (FlipMode)m_pDevice->Flip; }
+            set { m_pDevice->Flip = (int)value; }
         }
 
-        public virtual uint ImageLength
+        unsafe public virtual uint ImageLength
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->FrameLength(1); }
         }
 
-        public virtual uint ImageDataLength
+        unsafe public virtual uint ImageDataLength
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->FrameLength(0); }
         }
 
-        public virtual uint ImageTimeout
+        unsafe public virtual uint ImageTimeout
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->ImageTimeout; }
+            set { m_pDevice->ImageTimeout = value; }
         }
 
-        public virtual decimal MaxProcessedFPS
+        unsafe public virtual decimal MaxProcessedFPS
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return (decimal)m_pDevice->MaxProcessedFPS; }
+            set { m_pDevice->MaxProcessedFPS = (double)value; }
         }
 
-        public virtual bool AutoBitmapColorCoding
+        unsafe public virtual bool AutoBitmapColorCoding
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->AutoBitmapColorCoding; }
+            set { m_pDevice->AutoBitmapColorCoding = value; }
         }
 
-        public virtual ColorCoding BitmapColorCoding
+        unsafe public virtual ColorCoding BitmapColorCoding
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return new ColorCoding((byte)m_pDevice->BitmapColorCoding); }
+            set { EltadorException.Check(m_pDevice->SetBitmapColorCoding((byte)value)); }
         }
 
-        public virtual LineOrder BitmapLineOrder
+        unsafe public virtual LineOrder BitmapLineOrder
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return (LineOrder)m_pDevice->BitmapLineOrder; }
+            set { m_pDevice->BitmapLineOrder = (int)value; }
         }
 
-        public virtual uint RawDataLength
+        unsafe public virtual uint RawDataLength
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->FrameLength(2); }
         }
 
-        public virtual RotateMode Rotate
+        unsafe public virtual RotateMode Rotate
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return (RotateMode)m_pDevice->Rotate; }
+            set { m_pDevice->Rotate = (int)value; }
         }
 
-        public virtual BufferFifo RawBufferFifo
+        unsafe public virtual BufferFifo RawBufferFifo
         {
-            get { throw new NotImplementedException(); }
+            get { return new BufferFifo(&m_pDevice->RawFifo); }
         }
 
-        public virtual BufferFifo ImageBufferFifo
+        unsafe public virtual BufferFifo ImageBufferFifo
         {
-            get { throw new NotImplementedException(); }
+            get { return new BufferFifo(&m_pDevice->ImageFifo); }
         }
 
-        public virtual void AllocFrames(uint nOfFrames)
+        unsafe public virtual void AllocFrames(uint nOfFrames)
         {
-            throw new NotImplementedException();
+            m_pDevice->ImageFifo.Size = nOfFrames;
         }
 
-        public virtual void AllocRawFrames(uint nOfFrames)
+        unsafe public virtual void AllocRawFrames(uint nOfFrames)
         {
-            throw new NotImplementedException();
+            m_pDevice->RawFifo.Size = nOfFrames;
         }
 
-        public virtual uint ResetNumOfAcquiredFrames()
+        unsafe public virtual uint ResetNumOfAcquiredFrames()
         {
-            throw new NotImplementedException();
+            uint n = m_pDevice->AcquiredFrames;
+            m_pDevice->AcquiredFrames = 0;
+            return n;
         }
 
-        public virtual float GetAcquiredFPS()
+        unsafe public virtual float GetAcquiredFPS()
         {
-            throw new NotImplementedException();
+            return m_pDevice->AcquiredFPS;
         }
 
-        public virtual float GetFPS()
+        unsafe public virtual float GetFPS()
         {
-            throw new NotImplementedException();
+            return m_pDevice->ProcessedFPS;
         }
 
-        public virtual BufferPtr GetImagePtr(bool sync)
+        unsafe public virtual BufferPtr GetImagePtr(bool sync)
         {
-            throw new NotImplementedException();
+            return _Ptr(m_pDevice->GetFrame(0, sync));
         }
 
-        public virtual BufferPtr GetRawDataPtr(bool sync)
+        unsafe public virtual BufferPtr GetRawDataPtr(bool sync)
         {
-            throw new NotImplementedException();
+            return _Ptr(m_pDevice->GetFrame(1, sync));
         }
 
-        public virtual ColorCoding[] GetAvailableBitmapColorCoding()
+        unsafe public virtual ColorCoding[] GetAvailableBitmapColorCoding()
         {
-            throw new NotImplementedException();
+            return new ColorCoding[] { ColorCoding.Mono8, ColorCoding.RGB24, ColorCoding.BGR24, ColorCoding.BGRA32 };
         }
 
-        public virtual bool SaveImage(string fileName, bool sync)
+        unsafe public virtual bool SaveImage(string fileName, bool sync)
         {
-            throw new NotImplementedException();
+            using (Bitmap bmp = GetImage(sync))
+            {
+                if (bmp == null)
+                    return false;
+                string ext = Path.GetExtension(fileName).ToLowerInvariant();
+                bmp.Save(fileName, ext == ".jpg" || ext == ".jpeg" ? ImageFormat.Jpeg : ImageFormat.Bmp);
+                return true;
+            }
         }
 
-        public virtual void PrepareBurst(uint nOfBuffers)
+        unsafe public virtual void PrepareBurst(uint nOfBuffers)
         {
-            throw new NotImplementedException();
+            m_pDevice->PrepareBurst(0, nOfBuffers);
         }
 
-        public virtual BufferPtr[] GetBurst()
+        unsafe public virtual BufferPtr[] GetBurst()
         {
-            throw new NotImplementedException();
+            return _Burst(m_pDevice->GetBurst(0));
         }
 
-        public virtual void PrepareRawBurst(uint nOfBuffers)
+        unsafe public virtual void PrepareRawBurst(uint nOfBuffers)
         {
-            throw new NotImplementedException();
+            m_pDevice->PrepareBurst(1, nOfBuffers);
         }
 
-        public virtual BufferPtr[] GetRawBurst()
+        unsafe public virtual BufferPtr[] GetRawBurst()
         {
-            throw new NotImplementedException();
+            return _Burst(m_pDevice->GetBurst(1));
         }
 
         #endregion
+
+        private BufferPtr m_LastPtr;
+
+        /// <summary>Wraps a frame and disposes the one handed out before.</summary>
+        unsafe private BufferPtr _Ptr(CDalraVex.BufferPtr* frame)
+        {
+            if (m_LastPtr != null)
+                m_LastPtr.Dispose();
+            return m_LastPtr = frame == null ? null : new BufferPtr(frame);
+        }
+
+        unsafe private static BufferPtr[] _Burst(IntPtr[] frames)
+        {
+            return frames == null ? null : Array.ConvertAll(frames, f => new BufferPtr((CDalraVex.BufferPtr*)f));
+        }
     }
 }
