@@ -34,135 +34,135 @@ namespace DalraVex {
 		#endregion
 
 		#region Interface ICalibrationControl Members
-		public bool Available {
-			get { throw new NotImplementedException(); }
+		unsafe public bool Available {
+			get { return m_control->Camera->IsOpen(); }
 			}
 
 		public bool DSNUAvailable {
-			get { throw new NotImplementedException(); }
+			get { return Available; }
 			}
 
 		public bool PRNUAvailable {
-			get { throw new NotImplementedException(); }
+			get { return Available; }
 			}
 
 		public double MaxPRNU {
-			get { throw new NotImplementedException(); }
+			get { return CDalraVex.ICalibrationControl.MaxPRNU; }
 			}
 
 		public double MinPRNU {
-			get { throw new NotImplementedException(); }
+			get { return CDalraVex.ICalibrationControl.MinPRNU; }
 			}
 
 		public bool BlackLevelOffsetAvailable {
-			get { throw new NotImplementedException(); }
+			get { return Available; }
 			}
 
-		public uint BlackLevelOffset {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public uint BlackLevelOffset {
+			get { return m_control->BlackLevelOffset; }
+			set { EltadorException.Check(m_control->SetBlackLevelOffset(value)); }
 			}
 
 		public uint MaxBlackLevelOffset {
-			get { throw new NotImplementedException(); }
+			get { return CDalraVex.ICalibrationControl.MaxBlackLevelOffset; }
 			}
 
 		public uint MinBlackLevelOffset {
-			get { throw new NotImplementedException(); }
+			get { return CDalraVex.ICalibrationControl.MinBlackLevelOffset; }
 			}
 
 		public bool AutoBlackLevelOffsetAvailable {
-			get { throw new NotImplementedException(); }
+			get { return Available; }
 			}
 
-		public bool AutoBlackLevelOffset {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public bool AutoBlackLevelOffset {
+			get { return m_control->AutoBlackLevelOffset; }
+			set { m_control->AutoBlackLevelOffset = value; }
 			}
 
 		public bool InitAvailable {
-			get { throw new NotImplementedException(); }
+			get { return Available; }
 			}
 
 		public bool ResetAvailable {
-			get { throw new NotImplementedException(); }
+			get { return Available; }
 			}
 
 		public bool LoadSaveAvailable {
-			get { throw new NotImplementedException(); }
+			get { return Available; }
 			}
 
 		public bool DefectPixelCorrectionAvailable {
-			get { throw new NotImplementedException(); }
+			get { return Available; }
 			}
 
-		public bool DefectPixelCorrectionEnabled {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public bool DefectPixelCorrectionEnabled {
+			get { return m_control->DefectPixelCorrectionEnabled; }
+			set { m_control->DefectPixelCorrectionEnabled = value; }
 			}
 
-		public void SetDSNU(ushort[] coeffs) {
-			throw new NotImplementedException();
+		unsafe public void SetDSNU(ushort[] coeffs) {
+			EltadorException.Check(m_control->SetDSNU(coeffs));
 			}
 
-		public ushort[] GetDSNU() {
-			throw new NotImplementedException();
+		unsafe public ushort[] GetDSNU() {
+			return m_control->GetDSNU();
 			}
 
-		public void SetPRNU(double[] coeffs) {
-			throw new NotImplementedException();
+		unsafe public void SetPRNU(double[] coeffs) {
+			EltadorException.Check(m_control->SetPRNU(coeffs));
 			}
 
-		public double[] GetPRNU() {
-			throw new NotImplementedException();
+		unsafe public double[] GetPRNU() {
+			return m_control->GetPRNU();
 			}
 
-		public void Init() {
-			throw new NotImplementedException();
+		unsafe public void Init() {
+			m_control->Init();
 			}
 
-		public void Reset() {
-			throw new NotImplementedException();
+		unsafe public void Reset() {
+			m_control->Reset();
 			}
 
-		public void SaveXml(String fileName) {
-			throw new NotImplementedException();
+		unsafe public void SaveXml(String fileName) {
+			EltadorException.Check(m_control->Persist(0, 0, fileName));
 			}
 
-		public void LoadXml(String fileName) {
-			throw new NotImplementedException();
+		unsafe public void LoadXml(String fileName) {
+			EltadorException.Check(m_control->Persist(1, 0, fileName));
 			}
 
 		public bool EraseAvailable {
-			get { throw new NotImplementedException(); }
+			get { return Available; }
 			}
 
 		public ushort MaxFlashIndex {
-			get { throw new NotImplementedException(); }
+			get { return CDalraVex.LiraCamera.MaxFlashIndex; }
 			}
 
-		public void Save(ushort index) {
-			throw new NotImplementedException();
+		unsafe public void Save(ushort index) {
+			EltadorException.Check(m_control->Persist(2, index, null));
 			}
 
 		public void Save() {
-			throw new NotImplementedException();
+			Save(0);
 			}
 
-		public void Load(ushort index) {
-			throw new NotImplementedException();
+		unsafe public void Load(ushort index) {
+			EltadorException.Check(m_control->Persist(3, index, null));
 			}
 
 		public void Load() {
-			throw new NotImplementedException();
+			Load(0);
 			}
 
-		public void Erase(ushort index) {
-			throw new NotImplementedException();
+		unsafe public void Erase(ushort index) {
+			EltadorException.Check(m_control->Persist(4, index, null));
 			}
 
 		public void Erase() {
-			throw new NotImplementedException();
+			Erase(0);
 			}
 		#endregion
 

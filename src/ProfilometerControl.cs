@@ -32,44 +32,44 @@ namespace DalraVex {
 
 		#region Interface IProfilometerControl Members
 		public ushort MaxThreshold {
-			get { throw new NotImplementedException(); }
+			get { return CDalraVex.IProfilometerControl.MaxThreshold; }
 			}
 
 		public ushort MinThreshold {
-			get { throw new NotImplementedException(); }
+			get { return CDalraVex.IProfilometerControl.MinThreshold; }
 			}
 
-		public ushort UpperThreshold {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public ushort UpperThreshold {
+			get { return m_control->UpperThreshold; }
+			set { SetThresholds(LeftLowerThreshold, RightLowerThreshold, value); }
 			}
 
-		public ushort LeftLowerThreshold {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public ushort LeftLowerThreshold {
+			get { return m_control->LeftLowerThreshold; }
+			set { SetThresholds(value, RightLowerThreshold, UpperThreshold); }
 			}
 
-		public ushort RightLowerThreshold {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public ushort RightLowerThreshold {
+			get { return m_control->RightLowerThreshold; }
+			set { SetThresholds(LeftLowerThreshold, value, UpperThreshold); }
 			}
 
-		public ushort LowerThresholdSplitColumn {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public ushort LowerThresholdSplitColumn {
+			get { return m_control->LowerThresholdSplitColumn; }
+			set { m_control->LowerThresholdSplitColumn = value; }
 			}
 
-		public byte Precision {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public byte Precision {
+			get { return m_control->Precision; }
+			set { EltadorException.Check(m_control->SetPrecision(value)); }
 			}
 
-		public void SetThresholds(ushort leftLower, ushort rightLower, ushort upper) {
-			throw new NotImplementedException();
+		unsafe public void SetThresholds(ushort leftLower, ushort rightLower, ushort upper) {
+			EltadorException.Check(m_control->SetThresholds(leftLower, rightLower, upper));
 			}
 
 		public byte[] GetAvailablePrecisions() {
-			throw new NotImplementedException();
+			return (byte[])CDalraVex.IProfilometerControl.Precisions.Clone();
 			}
 		#endregion
 

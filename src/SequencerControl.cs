@@ -37,105 +37,105 @@ namespace DalraVex {
 		#endregion
 
 		#region Interface ISequencerControl Members
-		public bool Available {
-			get { throw new NotImplementedException(); }
+		unsafe public bool Available {
+			get { return m_sequencer->Camera->IsOpen(); }
 			}
 
-		public bool Enabled {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public bool Enabled {
+			get { return m_sequencer->Enabled; }
+			set { m_sequencer->Enabled = value; }
 			}
 
 		public bool LoopAvailable {
-			get { throw new NotImplementedException(); }
+			get { return Available; }
 			}
 
 		public int MaxPage {
-			get { throw new NotImplementedException(); }
+			get { return CDalraVex.ISequencerControl.MaxPage; }
 			}
 
-		public bool Loop {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public bool Loop {
+			get { return m_sequencer->Loop; }
+			set { m_sequencer->Loop = value; }
 			}
 
-		public int Page {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public int Page {
+			get { return m_sequencer->Page; }
+			set { EltadorException.Check(m_sequencer->SetPage(0, value)); }
 			}
 
-		public int FirstPage {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public int FirstPage {
+			get { return m_sequencer->FirstPage; }
+			set { EltadorException.Check(m_sequencer->SetPage(1, value)); }
 			}
 
-		public int LastPage {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public int LastPage {
+			get { return m_sequencer->LastPage; }
+			set { EltadorException.Check(m_sequencer->SetPage(2, value)); }
 			}
 
-		public SequencerSource ResetSource {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public SequencerSource ResetSource {
+			get { return (SequencerSource)m_sequencer->ResetSource; }
+			set { m_sequencer->ResetSource = (int)value; }
 			}
 
-		public uint ResetExternalInput {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public uint ResetExternalInput {
+			get { return m_sequencer->ResetExternalInput; }
+			set { m_sequencer->ResetExternalInput = value; }
 			}
 
-		public bool DetectResetExternalInputEdge {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public bool DetectResetExternalInputEdge {
+			get { return m_sequencer->DetectResetExternalInputEdge; }
+			set { m_sequencer->DetectResetExternalInputEdge = value; }
 			}
 
-		public bool InvertResetExternalInput {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public bool InvertResetExternalInput {
+			get { return m_sequencer->InvertResetExternalInput; }
+			set { m_sequencer->InvertResetExternalInput = value; }
 			}
 
-		public SequencerSource IncrementSource {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public SequencerSource IncrementSource {
+			get { return (SequencerSource)m_sequencer->IncrementSource; }
+			set { m_sequencer->IncrementSource = (int)value; }
 			}
 
-		public uint IncrementExternalInput {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public uint IncrementExternalInput {
+			get { return m_sequencer->IncrementExternalInput; }
+			set { m_sequencer->IncrementExternalInput = value; }
 			}
 
-		public bool DetectIncrementExternalInputEdge {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public bool DetectIncrementExternalInputEdge {
+			get { return m_sequencer->DetectIncrementExternalInputEdge; }
+			set { m_sequencer->DetectIncrementExternalInputEdge = value; }
 			}
 
-		public bool InvertIncrementExternalInput {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public bool InvertIncrementExternalInput {
+			get { return m_sequencer->InvertIncrementExternalInput; }
+			set { m_sequencer->InvertIncrementExternalInput = value; }
 			}
 
 		public SequencerSource[] GetAvailableResetSources() {
-			throw new NotImplementedException();
+			return Array.ConvertAll(CDalraVex.ISequencerControl.Sources, s => (SequencerSource)s);
 			}
 
 		public SequencerSource[] GetAvailableIncrementSources() {
-			throw new NotImplementedException();
+			return GetAvailableResetSources();
 			}
 
 		public uint[] GetAvailableResetExternalInputs() {
-			throw new NotImplementedException();
+			return (uint[])CDalraVex.ISequencerControl.Inputs.Clone();
 			}
 
 		public uint[] GetAvailableIncrementExternalInputs() {
-			throw new NotImplementedException();
+			return GetAvailableResetExternalInputs();
 			}
 
-		public void SoftwareReset() {
-			throw new NotImplementedException();
+		unsafe public void SoftwareReset() {
+			m_sequencer->SoftwareReset();
 			}
 
-		public void SoftwareIncrement() {
-			throw new NotImplementedException();
+		unsafe public void SoftwareIncrement() {
+			m_sequencer->SoftwareIncrement();
 			}
 		#endregion
 

@@ -34,82 +34,82 @@ namespace DalraVex {
 		#endregion
 
 		#region Interface IUARTControl Members
-		public bool Available {
-			get { throw new NotImplementedException(); }
+		unsafe public bool Available {
+			get { return m_control->Camera->IsOpen(); }
 			}
 
-		public bool Overrun {
-			get { throw new NotImplementedException(); }
+		unsafe public bool Overrun {
+			get { return m_control->Overrun; }
 			}
 
 		public bool OverrunAvailable {
-			get { throw new NotImplementedException(); }
+			get { return Available; }
 			}
 
 		public uint RxFIFOSize {
-			get { throw new NotImplementedException(); }
+			get { return CDalraVex.IUARTControl.RxFIFOSize; }
 			}
 
-		public uint RxFIFOLevel {
-			get { throw new NotImplementedException(); }
+		unsafe public uint RxFIFOLevel {
+			get { return m_control->RxFIFOLevel; }
 			}
 
 		public bool BaudRateAvailable {
-			get { throw new NotImplementedException(); }
+			get { return Available; }
 			}
 
-		public uint BaudRate {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public uint BaudRate {
+			get { return m_control->BaudRate; }
+			set { EltadorException.Check(m_control->SetBaudRate(value)); }
 			}
 
 		public float HighResBaudRate {
-			get { throw new NotImplementedException(); }
+			get { return BaudRate; }
 			}
 
 		public uint MaxBaudRate {
-			get { throw new NotImplementedException(); }
+			get { return CDalraVex.IUARTControl.MaxBaudRate; }
 			}
 
 		public uint MinBaudRate {
-			get { throw new NotImplementedException(); }
+			get { return CDalraVex.IUARTControl.MinBaudRate; }
 			}
 
 		public bool InputPortSelectionAvailable {
-			get { throw new NotImplementedException(); }
+			get { return Available; }
 			}
 
-		public uint InputPort {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public uint InputPort {
+			get { return m_control->InputPort; }
+			set { m_control->InputPort = value; }
 			}
 
 		public bool TxFIFOEmptyAvailable {
-			get { throw new NotImplementedException(); }
+			get { return Available; }
 			}
 
 		public bool TxFIFOEmpty {
-			get { throw new NotImplementedException(); }
+			get { return true; }
 			}
 
 		public uint TxFIFOSize {
-			get { throw new NotImplementedException(); }
+			get { return CDalraVex.IUARTControl.TxFIFOSize; }
 			}
 
-		public void Reset() {
-			throw new NotImplementedException();
+		unsafe public void Reset() {
+			m_control->Reset();
 			}
 
-		public void Send(byte[] data) {
-			throw new NotImplementedException();
+		unsafe public void Send(byte[] data) {
+			m_control->Send(data);
 			}
 
-		public byte[] Read(UInt32 length) {
-			throw new NotImplementedException();
+		unsafe public byte[] Read(UInt32 length) {
+			return m_control->Read(length);
 			}
 
 		public uint[] GetAvailableInputPorts() {
-			throw new NotImplementedException();
+			return (uint[])CDalraVex.IUARTControl.InputPorts.Clone();
 			}
 		#endregion
 

@@ -33,48 +33,48 @@ namespace DalraVex {
 		#endregion
 
 		#region Interface IUserConfig Members
-		public bool Available {
-			get { throw new NotImplementedException(); }
+		unsafe public bool Available {
+			get { return m_control->Camera->IsOpen(); }
 			}
 
-		public void SaveXml(String fileName) {
-			throw new NotImplementedException();
+		unsafe public void SaveXml(String fileName) {
+			EltadorException.Check(m_control->Persist(0, 0, fileName));
 			}
 
-		public void LoadXml(String fileName) {
-			throw new NotImplementedException();
+		unsafe public void LoadXml(String fileName) {
+			EltadorException.Check(m_control->Persist(1, 0, fileName));
 			}
 
 		public bool EraseAvailable {
-			get { throw new NotImplementedException(); }
+			get { return Available; }
 			}
 
 		public ushort MaxFlashIndex {
-			get { throw new NotImplementedException(); }
+			get { return CDalraVex.LiraCamera.MaxFlashIndex; }
 			}
 
-		public void Save(ushort index) {
-			throw new NotImplementedException();
+		unsafe public void Save(ushort index) {
+			EltadorException.Check(m_control->Persist(2, index, null));
 			}
 
 		public void Save() {
-			throw new NotImplementedException();
+			Save(0);
 			}
 
-		public void Load(ushort index) {
-			throw new NotImplementedException();
+		unsafe public void Load(ushort index) {
+			EltadorException.Check(m_control->Persist(3, index, null));
 			}
 
 		public void Load() {
-			throw new NotImplementedException();
+			Load(0);
 			}
 
-		public void Erase(ushort index) {
-			throw new NotImplementedException();
+		unsafe public void Erase(ushort index) {
+			EltadorException.Check(m_control->Persist(4, index, null));
 			}
 
 		public void Erase() {
-			throw new NotImplementedException();
+			Erase(0);
 			}
 		#endregion
 

@@ -34,77 +34,82 @@ namespace DalraVex {
 		#endregion
 
 		#region Interface IUserLutControl Members
-		public bool Available {
-			get { throw new NotImplementedException(); }
+		unsafe public bool Available {
+			get { return m_control->Camera->IsOpen(); }
 			}
 
 		public uint NumberOfLuts {
-			get { throw new NotImplementedException(); }
+			get { return CDalraVex.IUserLutControl.NumberOfLuts; }
 			}
 
-		public uint NumberOfChannels {
-			get { throw new NotImplementedException(); }
+		unsafe public uint NumberOfChannels {
+			get { return m_control->NumberOfChannels; }
 			}
 
 		public uint LutLength {
-			get { throw new NotImplementedException(); }
+			get { return CDalraVex.IUserLutControl.LutLength; }
 			}
 
 		public uint LutLenght {
-			get { throw new NotImplementedException(); }
+			get { return LutLength; }
 			}
 
 		public uint LutWidth {
-			get { throw new NotImplementedException(); }
+			get { return CDalraVex.IUserLutControl.LutWidth; }
 			}
 
 		public bool VolatileAvailable {
-			get { throw new NotImplementedException(); }
+			get { return Available; }
 			}
 
-		public bool LutWritable(uint index) {
-			throw new NotImplementedException();
+		unsafe public bool LutWritable(uint index) {
+			return m_control->LutWritable(index);
 			}
 
-		public void Write(uint index, uint[] red, uint[] green, uint[] blue) {
-			throw new NotImplementedException();
+		unsafe public void Write(uint index, uint[] red, uint[] green, uint[] blue) {
+			EltadorException.Check(m_control->Write(index, red, green, blue));
 			}
 
 		public void Write(uint index, uint[] data) {
-			throw new NotImplementedException();
+			Write(index, data, data, data);
 			}
 
 		public void Write(uint index, float[] red, float[] green, float[] blue) {
-			throw new NotImplementedException();
+			Write(index, U(red), U(green), U(blue));
 			}
 
 		public void Write(uint index, float[] data) {
-			throw new NotImplementedException();
+			Write(index, data, data, data);
 			}
 
-		public void Write(uint index, string filename) {
-			throw new NotImplementedException();
+		unsafe public void Write(uint index, string filename) {
+			EltadorException.Check(m_control->Write(index, filename));
 			}
 
-		public void VolatileWrite(uint[] red, uint[] green, uint[] blue) {
-			throw new NotImplementedException();
+		unsafe public void VolatileWrite(uint[] red, uint[] green, uint[] blue) {
+			EltadorException.Check(m_control->Write(-1, red, green, blue));
 			}
 
 		public void VolatileWrite(uint[] data) {
-			throw new NotImplementedException();
+			VolatileWrite(data, data, data);
 			}
 
 		public void VolatileWrite(float[] red, float[] green, float[] blue) {
-			throw new NotImplementedException();
+			VolatileWrite(U(red), U(green), U(blue));
 			}
 
 		public void VolatileWrite(float[] data) {
-			throw new NotImplementedException();
+			VolatileWrite(data, data, data);
 			}
 		#endregion
 
 		#region private Members
 		unsafe private CDalraVex.IUserLutControl* m_control;
+
+		/// <summary>LUT values from 0 to 1 as the camera's integers; others become a value it refuses.</summary>
+		private static uint[] U(float[] values) {
+			return values == null ? null : Array.ConvertAll(values, v => v >= 0 && v <= 1 ? (uint)Math.Round(v * ((1 << (int)CDalraVex.IUserLutControl.LutWidth) - 1)) : uint.MaxValue);
+			}
 		#endregion
 		}
 	}
