@@ -1,5 +1,5 @@
 // Stand-in for the camera's other controls: user LUTs, user settings, calibration, sequencer, UART
-// and profilometer. It stores what it is given; LUTs and flash slots stay on the Device while it is plugged.
+// and profilometer. It stores what it is given; LUTs and flash slots stay on the Device.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -11,7 +11,7 @@ namespace CDalraVex
 {
     internal partial class Device
     {
-        /// <summary>User LUTs by index (-1 the volatile one), three channels each.</summary>
+        /// <summary>User LUTs by index (-1 the volatile one).</summary>
         public readonly Dictionary<long, uint[][]> Luts = new Dictionary<long, uint[][]>();
         /// <summary>Flash slots, by control name and slot index.</summary>
         public readonly Dictionary<string, XElement> Flash = new Dictionary<string, XElement>();
@@ -109,9 +109,9 @@ namespace CDalraVex
     {
         public const uint NumberOfLuts = 8, LutLength = 4096, LutWidth = 12;
 
-        public uint NumberOfChannels { get { Model m = Camera->Model; return m != null && m.Color ? 3u : 1u; } }
+        public uint NumberOfChannels => Camera->Model?.Color == true ? 3u : 1u;
 
-        public bool LutWritable(long index) { return Camera->IsOpen() && index >= 0 && index < NumberOfLuts; }
+        public bool LutWritable(long index) => Camera->IsOpen() && index >= 0 && index < NumberOfLuts;
 
         /// <summary>Stores LUT index (-1: the volatile LUT).</summary>
         public int Write(long index, uint[] r, uint[] g, uint[] b)
@@ -125,7 +125,7 @@ namespace CDalraVex
             return Status.Ok;
         }
 
-        /// <summary>Reads a text file of numbers, one value or three (red, green, blue) per line.</summary>
+        /// <summary>Reads a text file of numbers, one value or three (RGB) a line.</summary>
         public int Write(long index, string file)
         {
             string[][] rows;
@@ -135,7 +135,7 @@ namespace CDalraVex
             for (int i = 0; i < rows.Length; i++)
                 for (int k = 0; k < 3; k++)
                     if ((rows[i].Length != 1 && rows[i].Length != 3) || !uint.TryParse(rows[i][rows[i].Length == 1 ? 0 : k], out c[k][i]))
-                        return Status.Fail(1, file + " line " + (i + 1) + ": one number or three expected.");
+                        return Status.Fail(1, file + " line " + (i + 1) + ": not one number or three.");
             return Write(index, c[0], c[1], c[2]);
         }
     }
@@ -143,7 +143,7 @@ namespace CDalraVex
     public unsafe partial struct IUserConfig
     {
         /// <summary>op 0 SaveXml, 1 LoadXml, 2 Save, 3 Load, 4 Erase.</summary>
-        public int Persist(int op, int slot, string file) { return Camera->Persist(false, op, slot, file); }
+        public int Persist(int op, int slot, string file) => Camera->Persist(false, op, slot, file);
     }
 
     public unsafe partial struct ICalibrationControl
@@ -155,7 +155,7 @@ namespace CDalraVex
 
         public int SetBlackLevelOffset(uint v)
         {
-            if (v > MaxBlackLevelOffset) return Status.Fail(1, "Black level offset " + v + " is out of range.");
+            if (v > MaxBlackLevelOffset) return Status.Fail(1, "Offset " + v + " is out of range.");
             BlackLevelOffset = v;
             return Status.Ok;
         }
@@ -176,8 +176,8 @@ namespace CDalraVex
             return Status.Ok;
         }
 
-        public ushort[] GetDSNU() { return (ushort[])Camera->S.Dsnu.Clone(); }
-        public double[] GetPRNU() { return (double[])Camera->S.Prnu.Clone(); }
+        public ushort[] GetDSNU() => (ushort[])Camera->S.Dsnu.Clone();
+        public double[] GetPRNU() => (double[])Camera->S.Prnu.Clone();
 
         /// <summary>Calibrates: each column's dark signal is the level seen now, its response flat.</summary>
         public void Init()
@@ -186,7 +186,7 @@ namespace CDalraVex
             Camera->S.Dsnu = Enumerable.Repeat((ushort)Camera->Level(1), Camera->S.Dsnu.Length).ToArray();
         }
 
-        /// <summary>Back to no correction: DSNU 0, PRNU 1.</summary>
+        /// <summary>No correction: DSNU 0, PRNU 1.</summary>
         public void Reset()
         {
             Session s = Camera->S;
@@ -194,8 +194,7 @@ namespace CDalraVex
             s.Prnu = Enumerable.Repeat(1.0, s.Dsnu.Length).ToArray();
         }
 
-        /// <summary>op 0 SaveXml, 1 LoadXml, 2 Save, 3 Load, 4 Erase.</summary>
-        public int Persist(int op, int slot, string file) { return Camera->Persist(true, op, slot, file); }
+        public int Persist(int op, int slot, string file) => Camera->Persist(true, op, slot, file);
     }
 
     public unsafe partial struct ISequencerControl
@@ -216,8 +215,8 @@ namespace CDalraVex
             return Status.Ok;
         }
 
-        public void SoftwareIncrement() { Page = Page < LastPage ? Page + 1 : Loop ? FirstPage : Page; }
-        public void SoftwareReset() { Page = FirstPage; }
+        public void SoftwareIncrement() => Page = Page < LastPage ? Page + 1 : Loop ? FirstPage : Page;
+        public void SoftwareReset() => Page = FirstPage;
     }
 
     public unsafe partial struct IUARTControl
@@ -227,7 +226,7 @@ namespace CDalraVex
         public uint BaudRate, InputPort;
         public bool Overrun;
 
-        public uint RxFIFOLevel { get { return (uint)Camera->S.Rx.Count; } }
+        public uint RxFIFOLevel => (uint)Camera->S.Rx.Count;
 
         public int SetBaudRate(uint v)
         {

@@ -46,6 +46,37 @@ public class ControlTests
     }
 
     [Fact]
+    public void UserConfigRestoresSettings()
+    {
+        string file = Path.GetTempFileName();
+        try
+        {
+            using (LiraCamera camera = new LiraCamera())
+            {
+                camera.Camera = 0;
+                IUserConfig config = camera.UserConfig;
+                camera.FrameRate = 12;
+                camera.ImageSizeX = (ushort)(camera.MaxImageSizeX / 2);
+                config.SaveXml(file);
+                config.Save(1);
+                camera.Init();
+                Assert.NotEqual(12m, camera.FrameRate);
+                config.LoadXml(file);
+                Assert.Equal(12m, camera.FrameRate);
+                Assert.Equal(camera.MaxImageSizeX / 2, camera.ImageSizeX);
+                camera.Init();
+                config.Load(1);
+                Assert.Equal(12m, camera.FrameRate);
+                config.Erase(1);
+            }
+        }
+        finally
+        {
+            File.Delete(file);
+        }
+    }
+
+    [Fact]
     public void CalibrationGoesToXmlAndFlash()
     {
         string file = Path.GetTempFileName();
