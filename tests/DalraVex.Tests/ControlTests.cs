@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Linq;
 using DalraVex;
@@ -20,20 +19,14 @@ public class ControlTests
             float[] f = ramp.Select(v => v / (float)top).ToArray();
             Assert.True(lut.LutWritable(lut.NumberOfLuts - 1));
             Assert.False(lut.LutWritable(lut.NumberOfLuts));
-            lut.Write(0, ramp);
-            lut.Write(1, ramp, ramp, ramp);
-            lut.Write(2, f);
-            lut.Write(3, f, f, f);
-            lut.VolatileWrite(ramp);
-            lut.VolatileWrite(ramp, ramp, ramp);
-            lut.VolatileWrite(f);
-            lut.VolatileWrite(f, f, f);
+            lut.Write(0, ramp); lut.Write(1, ramp, ramp, ramp); lut.Write(2, f); lut.Write(3, f, f, f);
+            lut.VolatileWrite(ramp); lut.VolatileWrite(ramp, ramp, ramp); lut.VolatileWrite(f); lut.VolatileWrite(f, f, f);
             File.WriteAllLines(file, ramp.Select(v => v + " " + v + " " + v));
             lut.Write(4, file);
             File.WriteAllLines(file, ramp.Select(v => v.ToString()));
             lut.Write(5, file);
 
-            // Refused: two numbers on a line, a missing file, an index past the last LUT, a short LUT, values too large.
+            // Refused: two numbers a line, no file, no such LUT, a short LUT, values too large.
             File.WriteAllLines(file, ramp.Select(v => v + " " + v));
             Assert.Throws<EltadorException>(() => lut.Write(4, file));
             File.Delete(file);
@@ -49,87 +42,75 @@ public class ControlTests
     public void UserConfigRestoresSettings()
     {
         string file = Path.GetTempFileName();
-        try
+        using (LiraCamera camera = new LiraCamera())
         {
-            using (LiraCamera camera = new LiraCamera())
-            {
-                camera.Camera = 0;
-                IUserConfig config = camera.UserConfig;
-                camera.FrameRate = 12;
-                camera.ImageSizeX = (ushort)(camera.MaxImageSizeX / 2);
-                config.SaveXml(file);
-                config.Save(1);
-                camera.Init();
-                Assert.NotEqual(12m, camera.FrameRate);
-                config.LoadXml(file);
-                Assert.Equal(12m, camera.FrameRate);
-                Assert.Equal(camera.MaxImageSizeX / 2, camera.ImageSizeX);
-                camera.Init();
-                config.Load(1);
-                Assert.Equal(12m, camera.FrameRate);
-                config.Erase(1);
-            }
+            camera.Camera = 0;
+            IUserConfig config = camera.UserConfig;
+            camera.FrameRate = 12;
+            camera.ImageSizeX = (ushort)(camera.MaxImageSizeX / 2);
+            config.SaveXml(file);
+            config.Save(1);
+            camera.Init();
+            Assert.NotEqual(12m, camera.FrameRate);
+            config.LoadXml(file);
+            Assert.Equal(12m, camera.FrameRate);
+            Assert.Equal(camera.MaxImageSizeX / 2, camera.ImageSizeX);
+            camera.Init();
+            config.Load(1);
+            Assert.Equal(12m, camera.FrameRate);
+            config.Erase(1);
         }
-        finally
-        {
-            File.Delete(file);
-        }
+        File.Delete(file);
     }
 
     [Fact]
     public void CalibrationGoesToXmlAndFlash()
     {
         string file = Path.GetTempFileName();
-        try
+        using (LiraCamera camera = new LiraCamera())
         {
-            using (LiraCamera camera = new LiraCamera())
-            {
-                camera.Camera = 0;
-                ICalibrationControl cal = camera.Calibration;
-                cal.Init();
-                ushort[] dsnu = cal.GetDSNU();
-                Assert.True(dsnu.All(v => v == dsnu[0]));
-                dsnu = dsnu.Select((v, i) => (ushort)i).ToArray();
-                cal.SetDSNU(dsnu);
-                double[] prnu = cal.GetPRNU().Select((v, i) => i % 2 == 0 ? cal.MaxPRNU : cal.MinPRNU).ToArray();
-                cal.SetPRNU(prnu);
-                cal.BlackLevelOffset = 7;
-                cal.AutoBlackLevelOffset = cal.DefectPixelCorrectionEnabled = true;
-                cal.SaveXml(file);
-                cal.Save(cal.MaxFlashIndex);
-                cal.Reset();
-                Assert.All(cal.GetDSNU(), v => Assert.Equal(0, v));
-                cal.LoadXml(file);
-                Assert.Equal(dsnu, cal.GetDSNU());
-                Assert.Equal(prnu, cal.GetPRNU());
+            camera.Camera = 0;
+            ICalibrationControl cal = camera.Calibration;
+            cal.Init();
+            ushort[] dsnu = cal.GetDSNU();
+            Assert.True(dsnu.All(v => v == dsnu[0]));
+            dsnu = dsnu.Select((v, i) => (ushort)i).ToArray();
+            cal.SetDSNU(dsnu);
+            double[] prnu = cal.GetPRNU().Select((v, i) => i % 2 == 0 ? cal.MaxPRNU : cal.MinPRNU).ToArray();
+            cal.SetPRNU(prnu);
+            cal.BlackLevelOffset = 7;
+            cal.AutoBlackLevelOffset = cal.DefectPixelCorrectionEnabled = true;
+            cal.SaveXml(file);
+            cal.Save(cal.MaxFlashIndex);
+            cal.Reset();
+            Assert.All(cal.GetDSNU(), v => Assert.Equal(0, v));
+            cal.LoadXml(file);
+            Assert.Equal(dsnu, cal.GetDSNU());
+            Assert.Equal(prnu, cal.GetPRNU());
 
-                // Flash outlives closing; power-on settings come back on open.
-                camera.Close();
-                camera.Camera = 0;
-                Assert.Equal(0u, cal.BlackLevelOffset);
-                Assert.False(cal.AutoBlackLevelOffset || cal.DefectPixelCorrectionEnabled);
-                cal.Load(cal.MaxFlashIndex);
-                Assert.Equal(prnu, cal.GetPRNU());
-                Assert.Equal(7u, cal.BlackLevelOffset);
-                Assert.True(cal.AutoBlackLevelOffset && cal.DefectPixelCorrectionEnabled);
-                cal.Erase(cal.MaxFlashIndex);
-                Assert.Throws<EltadorException>(() => cal.Load(cal.MaxFlashIndex));
+            // Flash outlives closing; opening applies power-on settings.
+            camera.Close();
+            camera.Camera = 0;
+            Assert.Equal(0u, cal.BlackLevelOffset);
+            Assert.False(cal.AutoBlackLevelOffset || cal.DefectPixelCorrectionEnabled);
+            cal.Load(cal.MaxFlashIndex);
+            Assert.Equal(prnu, cal.GetPRNU());
+            Assert.Equal(7u, cal.BlackLevelOffset);
+            Assert.True(cal.AutoBlackLevelOffset && cal.DefectPixelCorrectionEnabled);
+            cal.Erase(cal.MaxFlashIndex);
+            Assert.Throws<EltadorException>(() => cal.Load(cal.MaxFlashIndex));
 
-                // No index is slot 0.
-                cal.Save();
-                cal.Load(0);
-                cal.Erase();
-                Assert.Throws<EltadorException>(() => cal.Load());
+            // No index is slot 0.
+            cal.Save();
+            cal.Load(0);
+            cal.Erase();
+            Assert.Throws<EltadorException>(() => cal.Load());
 
-                Assert.Throws<EltadorException>(() => cal.BlackLevelOffset = cal.MaxBlackLevelOffset + 1);
-                Assert.Throws<EltadorException>(() => cal.SetPRNU(new double[prnu.Length]));
-                Assert.Throws<EltadorException>(() => cal.SetDSNU(new ushort[1]));
-            }
+            Assert.Throws<EltadorException>(() => cal.BlackLevelOffset = cal.MaxBlackLevelOffset + 1);
+            Assert.Throws<EltadorException>(() => cal.SetPRNU(new double[prnu.Length]));
+            Assert.Throws<EltadorException>(() => cal.SetDSNU(new ushort[1]));
         }
-        finally
-        {
-            File.Delete(file);
-        }
+        File.Delete(file);
     }
 
     [Fact]
