@@ -30,62 +30,62 @@ namespace DalraVex {
 		#endregion
 
 		#region Interface IBasicTriggerManager Members
-		public bool Available {
-			get { throw new NotImplementedException(); }
+		unsafe public bool Available {
+			get { return m_control->Available; }
 			}
 
-		public bool Enabled {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public bool Enabled {
+			get { return m_control->Enabled; }
+			set { m_control->Enabled = value; }
 			}
 
-		public bool DelayAvailable {
-			get { throw new NotImplementedException(); }
+		unsafe public bool DelayAvailable {
+			get { return m_control->DelayAvailable; }
 			}
 
-		public uint Delay {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public uint Delay {
+			get { return m_control->Delay; }
+			set { m_control->Delay = value; }
 			}
 
-		public uint MaxDelay {
-			get { throw new NotImplementedException(); }
+		unsafe public uint MaxDelay {
+			get { return m_control->MaxDelay; }
 			}
 
-		public bool InvertExternalInput {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public bool InvertExternalInput {
+			get { return m_control->InvertExternalInput; }
+			set { m_control->InvertExternalInput = value; }
 			}
 
-		public uint Mode {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public uint Mode {
+			get { return m_control->Mode; }
+			set { m_control->Mode = value; }
 			}
 
-		public TriggerSource Source {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public TriggerSource Source {
+			get { return (TriggerSource)m_control->Source; }
+			set { EltadorException.Check(m_control->SetSource((int)value)); }
 			}
 
-		public uint ExternalInput {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public uint ExternalInput {
+			get { return m_control->ExternalInput; }
+			set { m_control->ExternalInput = value; }
 			}
 
-		public uint[] GetAvailableModes() {
-			throw new NotImplementedException();
+		unsafe public uint[] GetAvailableModes() {
+			return CDalraVex.ITriggerControl.Modes();
 			}
 
-		public TriggerSource[] GetAvailableSources() {
-			throw new NotImplementedException();
+		unsafe public TriggerSource[] GetAvailableSources() {
+			return Array.ConvertAll(m_control->Sources(), i => (TriggerSource)i);
 			}
 
-		public uint[] GetAvailableExternalInputs() {
-			throw new NotImplementedException();
+		unsafe public uint[] GetAvailableExternalInputs() {
+			return m_control->Camera->Inputs();
 			}
 
-		public void SoftwareTrigger() {
-			throw new NotImplementedException();
+		unsafe public void SoftwareTrigger() {
+			m_control->Camera->SoftwareTrigger();
 			}
 		#endregion
 

@@ -36,76 +36,76 @@ namespace DalraVex {
 		#endregion
 
 		#region Interface IEncoderControl Members
-		public bool Available {
-			get { throw new NotImplementedException(); }
+		unsafe public bool Available {
+			get { return m_control->Available; }
 			}
 
-		public bool InvertDirection {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public bool InvertDirection {
+			get { return m_control->InvertDirection; }
+			set { m_control->InvertDirection = value; }
 			}
 
-		public bool IgnoreDirection {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public bool IgnoreDirection {
+			get { return m_control->IgnoreDirection; }
+			set { m_control->IgnoreDirection = value; }
 			}
 
-		public uint InputA {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public uint InputA {
+			get { return m_control->InputA; }
+			set { m_control->InputA = value; }
 			}
 
-		public uint InputB {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public uint InputB {
+			get { return m_control->InputB; }
+			set { m_control->InputB = value; }
 			}
 
-		public uint CurrentPosition {
-			get { throw new NotImplementedException(); }
+		unsafe public uint CurrentPosition {
+			get { return m_control->CurrentPosition; }
 			}
 
-		public bool ResetAvailable {
-			get { throw new NotImplementedException(); }
+		unsafe public bool ResetAvailable {
+			get { return m_control->ResetAvailable; }
 			}
 
-		public EncoderResetSource ResetSource {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public EncoderResetSource ResetSource {
+			get { return (EncoderResetSource)m_control->ResetSource; }
+			set { m_control->ResetSource = (int)value; }
 			}
 
-		public uint ResetExternalInput {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public uint ResetExternalInput {
+			get { return m_control->ResetExternalInput; }
+			set { m_control->ResetExternalInput = value; }
 			}
 
-		public bool DetectResetExternalInputEdge {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public bool DetectResetExternalInputEdge {
+			get { return m_control->DetectResetExternalInputEdge; }
+			set { m_control->DetectResetExternalInputEdge = value; }
 			}
 
-		public bool InvertResetExternalInput {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public bool InvertResetExternalInput {
+			get { return m_control->InvertResetExternalInput; }
+			set { m_control->InvertResetExternalInput = value; }
 			}
 
-		public void Reset() {
-			throw new NotImplementedException();
+		unsafe public void Reset() {
+			m_control->Reset();
 			}
 
-		public uint[] GetAvailableInputsA() {
-			throw new NotImplementedException();
+		unsafe public uint[] GetAvailableInputsA() {
+			return m_control->Camera->Inputs();
 			}
 
-		public uint[] GetAvailableInputsB() {
-			throw new NotImplementedException();
+		unsafe public uint[] GetAvailableInputsB() {
+			return m_control->Camera->Inputs();
 			}
 
-		public EncoderResetSource[] GetAvailableResetSources() {
-			throw new NotImplementedException();
+		unsafe public EncoderResetSource[] GetAvailableResetSources() {
+			return Array.ConvertAll(CDalraVex.IEncoderControl.ResetSources(), i => (EncoderResetSource)i);
 			}
 
-		public uint[] GetAvailableResetExternalInputs() {
-			throw new NotImplementedException();
+		unsafe public uint[] GetAvailableResetExternalInputs() {
+			return m_control->Camera->Inputs();
 			}
 		#endregion
 

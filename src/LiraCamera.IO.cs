@@ -12,152 +12,159 @@ namespace DalraVex
     {
         #region Interface IBasicPIOController Members
 
-        public virtual bool StrobeAvailable
+        unsafe public virtual bool StrobeAvailable
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->Strobe.Available; }
         }
 
-        public virtual bool StrobeEnabled
+        unsafe public virtual bool StrobeEnabled
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->Strobe.Enabled; }
+            set { m_pDevice->Strobe.Enabled = value; }
         }
 
-        public virtual void PIOEventsReset(byte pinNumber)
+        unsafe public virtual void PIOEventsReset(byte pinNumber)
         {
-            throw new NotImplementedException();
+            _Pin(pinNumber)->ResetEvents();
         }
 
-        public virtual void PIOEventsReset()
+        unsafe public virtual void PIOEventsReset()
         {
-            throw new NotImplementedException();
+            m_pDevice->PIOEventsReset();
         }
 
-        public virtual bool PIOFallingEventOccurred(byte pinNumber)
+        unsafe public virtual bool PIOFallingEventOccurred(byte pinNumber)
         {
-            throw new NotImplementedException();
+            return _Pin(pinNumber)->FallingEvent;
         }
 
-        public virtual bool PIORaisingEventOccurred(byte pinNumber)
+        unsafe public virtual bool PIORaisingEventOccurred(byte pinNumber)
         {
-            throw new NotImplementedException();
+            return _Pin(pinNumber)->RisingEvent;
         }
 
-        public virtual bool PIOStatusRead(byte pinNumber)
+        unsafe public virtual bool PIOStatusRead(byte pinNumber)
         {
-            throw new NotImplementedException();
+            return _Pin(pinNumber)->Value;
         }
 
-        public virtual void PIOStatusWrite(byte pinNumber, bool status)
+        unsafe public virtual void PIOStatusWrite(byte pinNumber, bool status)
         {
-            throw new NotImplementedException();
+            _Pin(pinNumber)->Write(status);
+        }
+
+        unsafe private CDalraVex.IPIOPort* _Pin(byte pinNumber)
+        {
+            CDalraVex.IPIOPort* pin;
+            EltadorException.Check(m_pDevice->Pin(pinNumber, out pin));
+            return pin;
         }
 
         #endregion
 
         #region Interface IPIOController Members
 
-        public virtual ReadOnlyCollection<IPIOPort> PIOPorts
+        unsafe public virtual ReadOnlyCollection<IPIOPort> PIOPorts
         {
-            get { throw new NotImplementedException(); }
+            get { return m_PIOPorts; }
         }
 
-        public virtual bool PIOHighThresholdAvailable
+        unsafe public virtual bool PIOHighThresholdAvailable
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->PIOHighThresholdAvailable; }
         }
 
-        public virtual bool PIOHighThreshold
+        unsafe public virtual bool PIOHighThreshold
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->PIOHighThreshold; }
+            set { m_pDevice->PIOHighThreshold = value; }
         }
 
-        public virtual bool PIOHighVoltageOutAvailable
+        unsafe public virtual bool PIOHighVoltageOutAvailable
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->PIOHighVoltageOutAvailable; }
         }
 
-        public virtual bool PIOHighVoltageOut
+        unsafe public virtual bool PIOHighVoltageOut
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->PIOHighVoltageOut; }
+            set { m_pDevice->PIOHighVoltageOut = value; }
         }
 
-        public virtual bool PIOShutdownAvailable
+        unsafe public virtual bool PIOShutdownAvailable
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->PIOShutdownAvailable; }
         }
 
-        public virtual bool PIOShutdown
+        unsafe public virtual bool PIOShutdown
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->PIOShutdown; }
+            set { m_pDevice->PIOShutdown = value; }
         }
 
         #endregion
 
         #region Interface ITriggerManager Members
 
-        public virtual ITriggerControl AcquisitionStartTrigger
+        unsafe public virtual ITriggerControl AcquisitionStartTrigger
         {
-            get { throw new NotImplementedException(); }
+            get { return m_AcquisitionStartTrigger; }
         }
 
-        public virtual ITriggerControl FrameStartTrigger
+        unsafe public virtual ITriggerControl FrameStartTrigger
         {
-            get { throw new NotImplementedException(); }
+            get { return m_FrameStartTrigger; }
         }
 
-        public virtual ITriggerControl LineStartTrigger
+        unsafe public virtual ITriggerControl LineStartTrigger
         {
-            get { throw new NotImplementedException(); }
+            get { return m_LineStartTrigger; }
         }
 
-        public virtual ITriggerControl ExposureEndTrigger
+        unsafe public virtual ITriggerControl ExposureEndTrigger
         {
-            get { throw new NotImplementedException(); }
+            get { return m_ExposureEndTrigger; }
         }
 
-        public virtual IStrobeControl Strobe
+        unsafe public virtual IStrobeControl Strobe
         {
-            get { throw new NotImplementedException(); }
+            get { return m_Strobe; }
         }
 
-        public virtual bool AcquisitionBurstAvailable
+        unsafe public virtual bool AcquisitionBurstAvailable
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->AcquisitionBurstAvailable; }
         }
 
-        public virtual uint MinAcquisitionBurstLength
+        unsafe public virtual uint MinAcquisitionBurstLength
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->MinAcquisitionBurstLength; }
         }
 
-        public virtual uint MaxAcquisitionBurstLength
+        unsafe public virtual uint MaxAcquisitionBurstLength
         {
-            get { throw new NotImplementedException(); }
+            get { return m_pDevice->MaxAcquisitionBurstLength; }
         }
 
-        public virtual uint AcquisitionBurstLength
+        unsafe public virtual uint AcquisitionBurstLength
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return m_pDevice->AcquisitionBurstLength; }
+            set { m_pDevice->AcquisitionBurstLength = value; }
         }
 
-        public virtual IPLLControl PLL
+        unsafe public virtual IPLLControl PLL
         {
-            get { throw new NotImplementedException(); }
+            get { return m_PLL; }
         }
 
-        public virtual IEncoderControl Encoder
+        unsafe public virtual IEncoderControl Encoder
         {
-            get { throw new NotImplementedException(); }
+            get { return m_Encoder; }
         }
 
-        public virtual void SoftwareTrigger()
+        unsafe public virtual void SoftwareTrigger()
         {
-            throw new NotImplementedException();
+            m_pDevice->SoftwareTrigger();
         }
 
         #endregion

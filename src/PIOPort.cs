@@ -33,119 +33,119 @@ namespace DalraVex {
 		#endregion
 
 		#region Interface IPIOPort Members
-		public bool CustomOutputSourceAvailable {
-			get { throw new NotImplementedException(); }
+		unsafe public bool CustomOutputSourceAvailable {
+			get { return m_port->CustomOutputSourceAvailable; }
 			}
 
-		public bool CustomOutputSourceEnabled {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public bool CustomOutputSourceEnabled {
+			get { return m_port->CustomOutputSourceEnabled; }
+			set { m_port->CustomOutputSourceEnabled = value; }
 			}
 
-		public byte CustomOutputSource {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public byte CustomOutputSource {
+			get { return m_port->CustomOutputSource; }
+			set { m_port->CustomOutputSource = value; }
 			}
 
-		public IODirection Direction {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public IODirection Direction {
+			get { return (IODirection)m_port->Direction; }
+			set { m_port->Direction = (int)value; }
 			}
 
-		public OutputSource Source {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public OutputSource Source {
+			get { return (OutputSource)m_port->Source; }
+			set { m_port->Source = (int)value; }
 			}
 
-		public bool Value {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public bool Value {
+			get { return m_port->Value; }
+			set { m_port->Write(value); }
 			}
 
-		public bool LastOutputValue {
-			get { throw new NotImplementedException(); }
+		unsafe public bool LastOutputValue {
+			get { return m_port->LastOutputValue; }
 			}
 
-		public bool RisingEvent {
-			get { throw new NotImplementedException(); }
+		unsafe public bool RisingEvent {
+			get { return m_port->RisingEvent; }
 			}
 
-		public bool FallingEvent {
-			get { throw new NotImplementedException(); }
+		unsafe public bool FallingEvent {
+			get { return m_port->FallingEvent; }
 			}
 
-		public bool TerminationAvailable {
-			get { throw new NotImplementedException(); }
+		unsafe public bool TerminationAvailable {
+			get { return m_port->TerminationAvailable; }
 			}
 
-		public bool Termination {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public bool Termination {
+			get { return m_port->Termination; }
+			set { m_port->Termination = value; }
 			}
 
-		public bool DebounceAvailable {
-			get { throw new NotImplementedException(); }
+		unsafe public bool DebounceAvailable {
+			get { return m_port->DebounceAvailable; }
 			}
 
-		public ushort MaxDebounceTime {
-			get { throw new NotImplementedException(); }
+		unsafe public ushort MaxDebounceTime {
+			get { return m_port->MaxDebounceTime; }
 			}
 
-		public ushort DebounceTime {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public ushort DebounceTime {
+			get { return m_port->DebounceTime; }
+			set { m_port->DebounceTime = value; }
 			}
 
-		public bool InvertAvailable {
-			get { throw new NotImplementedException(); }
+		unsafe public bool InvertAvailable {
+			get { return m_port->InvertAvailable; }
 			}
 
-		public bool Invert {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public bool Invert {
+			get { return m_port->Invert; }
+			set { m_port->Invert = value; }
 			}
 
-		public byte Index {
-			get { throw new NotImplementedException(); }
+		unsafe public byte Index {
+			get { return m_port->Index; }
 			}
 
-		public UnitInfo DebounceTimeUnitInfo {
-			get { throw new NotImplementedException(); }
+		unsafe public UnitInfo DebounceTimeUnitInfo {
+			get { return new UnitInfo(10, -6, 1, 1, "s", "1 us"); }
 			}
 
-		public bool PowerOffAvailable {
-			get { throw new NotImplementedException(); }
+		unsafe public bool PowerOffAvailable {
+			get { return m_port->PowerOffAvailable; }
 			}
 
-		public bool PowerOff {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public bool PowerOff {
+			get { return m_port->PowerOff; }
+			set { m_port->PowerOff = value; }
 			}
 
-		public bool SlowModeAvailable {
-			get { throw new NotImplementedException(); }
+		unsafe public bool SlowModeAvailable {
+			get { return m_port->SlowModeAvailable; }
 			}
 
-		public bool SlowMode {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public bool SlowMode {
+			get { return m_port->SlowMode; }
+			set { m_port->SlowMode = value; }
 			}
 
-		public bool OpenCollectorModeAvailable {
-			get { throw new NotImplementedException(); }
+		unsafe public bool OpenCollectorModeAvailable {
+			get { return m_port->OpenCollectorModeAvailable; }
 			}
 
-		public bool OpenCollectorMode {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public bool OpenCollectorMode {
+			get { return m_port->OpenCollectorMode; }
+			set { m_port->OpenCollectorMode = value; }
 			}
 
-		public IODirection[] GetAvailableDirections() {
-			throw new NotImplementedException();
+		unsafe public IODirection[] GetAvailableDirections() {
+			return Array.ConvertAll(CDalraVex.IPIOPort.Directions(), i => (IODirection)i);
 			}
 
-		public OutputSource[] GetAvailableSources() {
-			throw new NotImplementedException();
+		unsafe public OutputSource[] GetAvailableSources() {
+			return Array.ConvertAll(CDalraVex.IPIOPort.Sources(), i => (OutputSource)i);
 			}
 		#endregion
 

@@ -34,56 +34,56 @@ namespace DalraVex {
 		#endregion
 
 		#region Interface IPLLControl Members
-		public bool Available {
-			get { throw new NotImplementedException(); }
+		unsafe public bool Available {
+			get { return m_control->Available; }
 			}
 
-		public PLLSource Source {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public PLLSource Source {
+			get { return (PLLSource)m_control->Source; }
+			set { m_control->Source = (int)value; }
 			}
 
-		public uint ExternalInput {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public uint ExternalInput {
+			get { return m_control->ExternalInput; }
+			set { m_control->ExternalInput = value; }
 			}
 
-		public uint Multiplier {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public uint Multiplier {
+			get { return m_control->Multiplier; }
+			set { m_control->Multiplier = value; }
 			}
 
-		public uint MaxMultiplier {
-			get { throw new NotImplementedException(); }
+		unsafe public uint MaxMultiplier {
+			get { return m_control->MaxMultiplier; }
 			}
 
-		public uint MinMultiplier {
-			get { throw new NotImplementedException(); }
+		unsafe public uint MinMultiplier {
+			get { return m_control->MinMultiplier; }
 			}
 
-		public uint Divisor {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public uint Divisor {
+			get { return m_control->Divisor; }
+			set { m_control->Divisor = value; }
 			}
 
-		public uint MaxDivisor {
-			get { throw new NotImplementedException(); }
+		unsafe public uint MaxDivisor {
+			get { return m_control->MaxDivisor; }
 			}
 
-		public uint MinDivisor {
-			get { throw new NotImplementedException(); }
+		unsafe public uint MinDivisor {
+			get { return m_control->MinDivisor; }
 			}
 
-		public bool Locked {
-			get { throw new NotImplementedException(); }
+		unsafe public bool Locked {
+			get { return m_control->Locked; }
 			}
 
-		public PLLSource[] GetAvailableSources() {
-			throw new NotImplementedException();
+		unsafe public PLLSource[] GetAvailableSources() {
+			return Array.ConvertAll(CDalraVex.IPLLControl.Sources(), i => (PLLSource)i);
 			}
 
-		public uint[] GetAvailableExternalInputs() {
-			throw new NotImplementedException();
+		unsafe public uint[] GetAvailableExternalInputs() {
+			return m_control->Camera->Inputs();
 			}
 		#endregion
 

@@ -34,30 +34,30 @@ namespace DalraVex {
 		#endregion
 
 		#region Interface IStrobeControl Members
-		public bool Available {
-			get { throw new NotImplementedException(); }
+		unsafe public bool Available {
+			get { return m_control->Available; }
 			}
 
-		public uint MaxStartDelay {
-			get { throw new NotImplementedException(); }
+		unsafe public uint MaxStartDelay {
+			get { return m_control->MaxStartDelay; }
 			}
 
-		public uint StartDelay {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public uint StartDelay {
+			get { return m_control->StartDelay; }
+			set { m_control->StartDelay = value; }
 			}
 
-		public uint MaxEndDelay {
-			get { throw new NotImplementedException(); }
+		unsafe public uint MaxEndDelay {
+			get { return m_control->MaxEndDelay; }
 			}
 
-		public uint EndDelay {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public uint EndDelay {
+			get { return m_control->EndDelay; }
+			set { m_control->EndDelay = value; }
 			}
 
-		public UnitInfo DelayUnitInfo {
-			get { throw new NotImplementedException(); }
+		unsafe public UnitInfo DelayUnitInfo {
+			get { return new UnitInfo(10, -6, 1, 1, "s", "1 us"); }
 			}
 		#endregion
 

@@ -34,96 +34,96 @@ namespace DalraVex {
 		#endregion
 
 		#region Interface ITriggerControl Members
-		public bool Available {
-			get { throw new NotImplementedException(); }
+		unsafe public bool Available {
+			get { return m_control->Available; }
 			}
 
-		public bool Enabled {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public bool Enabled {
+			get { return m_control->Enabled; }
+			set { m_control->Enabled = value; }
 			}
 
-		public TriggerSource Source {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public TriggerSource Source {
+			get { return (TriggerSource)m_control->Source; }
+			set { EltadorException.Check(m_control->SetSource((int)value)); }
 			}
 
-		public bool DelayAvailable {
-			get { throw new NotImplementedException(); }
+		unsafe public bool DelayAvailable {
+			get { return m_control->DelayAvailable; }
 			}
 
-		public uint Delay {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public uint Delay {
+			get { return m_control->Delay; }
+			set { m_control->Delay = value; }
 			}
 
-		public uint MaxDelay {
-			get { throw new NotImplementedException(); }
+		unsafe public uint MaxDelay {
+			get { return m_control->MaxDelay; }
 			}
 
-		public bool EncoderDelayAvailable {
-			get { throw new NotImplementedException(); }
+		unsafe public bool EncoderDelayAvailable {
+			get { return m_control->EncoderDelayAvailable; }
 			}
 
-		public uint EncoderDelay {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public uint EncoderDelay {
+			get { return m_control->EncoderDelay; }
+			set { m_control->EncoderDelay = value; }
 			}
 
-		public uint MaxEncoderDelay {
-			get { throw new NotImplementedException(); }
+		unsafe public uint MaxEncoderDelay {
+			get { return m_control->MaxEncoderDelay; }
 			}
 
-		public bool EncoderIntervalAvailable {
-			get { throw new NotImplementedException(); }
+		unsafe public bool EncoderIntervalAvailable {
+			get { return m_control->EncoderIntervalAvailable; }
 			}
 
-		public uint EncoderInterval {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public uint EncoderInterval {
+			get { return m_control->EncoderInterval; }
+			set { m_control->EncoderInterval = value; }
 			}
 
-		public uint MaxEncoderInterval {
-			get { throw new NotImplementedException(); }
+		unsafe public uint MaxEncoderInterval {
+			get { return m_control->MaxEncoderInterval; }
 			}
 
-		public uint MinEncoderInterval {
-			get { throw new NotImplementedException(); }
+		unsafe public uint MinEncoderInterval {
+			get { return m_control->MinEncoderInterval; }
 			}
 
-		public uint ExternalInput {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public uint ExternalInput {
+			get { return m_control->ExternalInput; }
+			set { m_control->ExternalInput = value; }
 			}
 
-		public bool DetectExternalInputEdge {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public bool DetectExternalInputEdge {
+			get { return m_control->DetectExternalInputEdge; }
+			set { m_control->DetectExternalInputEdge = value; }
 			}
 
-		public bool InvertExternalInput {
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+		unsafe public bool InvertExternalInput {
+			get { return m_control->InvertExternalInput; }
+			set { m_control->InvertExternalInput = value; }
 			}
 
-		public bool TriggerErrorsAvailable {
-			get { throw new NotImplementedException(); }
+		unsafe public bool TriggerErrorsAvailable {
+			get { return m_control->TriggerErrorsAvailable; }
 			}
 
-		public uint TriggerErrors {
-			get { throw new NotImplementedException(); }
+		unsafe public uint TriggerErrors {
+			get { return m_control->TriggerErrors; }
 			}
 
-		public UnitInfo DelayUnitInfo {
-			get { throw new NotImplementedException(); }
+		unsafe public UnitInfo DelayUnitInfo {
+			get { return new UnitInfo(10, -6, 1, 1, "s", "1 us"); }
 			}
 
-		public TriggerSource[] GetAvailableSources() {
-			throw new NotImplementedException();
+		unsafe public TriggerSource[] GetAvailableSources() {
+			return Array.ConvertAll(m_control->Sources(), i => (TriggerSource)i);
 			}
 
-		public uint[] GetAvailableExternalInputs() {
-			throw new NotImplementedException();
+		unsafe public uint[] GetAvailableExternalInputs() {
+			return m_control->Camera->Inputs();
 			}
 		#endregion
 

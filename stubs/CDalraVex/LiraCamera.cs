@@ -148,6 +148,7 @@ namespace CDalraVex
             PowerOnAcquisition();
             PowerOnFeatures();
             PowerOnControls();
+            PowerOnIO();
             return Status.Ok;
         }
 
