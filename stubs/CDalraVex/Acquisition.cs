@@ -180,12 +180,12 @@ namespace CDalraVex
             uint n = ++s.FrameNo;
             byte[] level = { Level(0), Level(1), Level(2) };
             bool pattern = PatternGen.Enabled;
-            Func<int, int, int, byte> px = (x, y, c) => pattern ? (byte)(x + y + n) : level[c];
             byte[] raw = new byte[w * h * bpp];
             for (int y = 0, i = 0; y < h; y++)
                 for (int x = 0; x < w; x++, i += bpp)
-                    if (bpp == 3) for (int c = 0; c < 3; c++) raw[i + c] = px(x, y, c);
-                    else raw[i + bpp - 1] = px(x, y, cc == 9 || cc == 10 ? (x & 1) + (y & 1) : 1);
+                    if (pattern) raw[i] = raw[i + bpp - 1] = raw[i + bpp / 2] = (byte)(x + y + n);
+                    else if (bpp == 3) { raw[i] = level[0]; raw[i + 1] = level[1]; raw[i + 2] = level[2]; }
+                    else raw[i + bpp - 1] = level[cc == 9 || cc == 10 ? (x & 1) + (y & 1) : 1];
             byte[] chunk = EnableChunkData ? MakeChunk(s, n) : null;
             AcquiredFrames++;
             CountFps(s, 1, ref AcquiredFPS);
@@ -205,7 +205,8 @@ namespace CDalraVex
                     if ((flip & 1) != 0) x = w - 1 - x;
                     if ((flip & 2) != 0) y = h - 1 - y;
                     int i = ((order == 1 ? oh - 1 - v : v) * ow + u) * ob;
-                    byte r = px(x, y, 0), g = px(x, y, 1), b = px(x, y, 2);
+                    byte r = level[0], g = level[1], b = level[2];
+                    if (pattern) r = g = b = (byte)(x + y + n);
                     if (ob == 1) img[i] = (byte)((r + 2 * g + b) / 4);
                     else
                     {

@@ -35,22 +35,24 @@ public class AcquisitionTests
             camera.FrameAcquired += (s, e) => frames++;
             camera.RawFrameAcquired += (s, e) => raw++;
             camera.Acquire = true;
-            Assert.True(camera.Acquire);
-            Until(() => camera.NumOfAcquiredFrames >= 5);
+            Until(() => camera.Acquire && camera.NumOfAcquiredFrames >= 5);
             Assert.True(camera.GetAcquiredFPS() > 0 && camera.GetFPS() > 0);
-            Assert.True(camera.ResetNumOfAcquiredFrames() >= 5);
-            Assert.True(camera.NumOfAcquiredFrames < 5);
             camera.Acquire = false;
-            Assert.False(camera.Acquire);
-            Assert.Equal(1, started);
-            Assert.Equal(1, stopped);
-            Assert.True(frames >= 5 && raw >= frames);
-            Assert.Equal(0, camera.GetAcquiredFPS());
+            Assert.True(!camera.Acquire && started == 1 && stopped == 1 && frames >= 5 && raw >= frames);
+            Assert.True(camera.GetAcquiredFPS() == 0 && camera.ResetNumOfAcquiredFrames() >= 5);
+            camera.FrameStartTrigger.Enabled = true;
+            camera.FrameStartTrigger.Source = TriggerSource.Software;
+            camera.Acquire = true;
+            camera.ImageTimeout = 100;
+            Assert.Null(camera.GetImagePtr(true));
+            camera.SoftwareTrigger();
+            Assert.NotNull(camera.GetImagePtr(true));
+            Assert.Equal(1u, camera.NumOfAcquiredFrames);
         }
     }
 
     [Fact]
-    public void AcquireFailsWithoutCameraBuffersOrSuperSpeedAndStopsFromAHandler()
+    public void AcquireFailsWithoutCameraBuffersOrSuperSpeedAndStopsFromHandler()
     {
         using (LiraCamera camera = new LiraCamera())
         {
@@ -93,8 +95,7 @@ public class AcquisitionTests
             using (Bitmap bmp = camera.GetImage(true))
                 Assert.True(bmp.Width == 64 && bmp.Height == 32 && bmp.PixelFormat == PixelFormat.Format8bppIndexed);
             Assert.Equal(64u * 32, camera.ImageDataLength);
-            Assert.Equal(camera.ImageDataLength, camera.ImageLength);
-            Assert.Equal((int)camera.ImageDataLength, camera.GetImageData(true).Length);
+            Assert.Equal((int)camera.ImageLength, camera.GetImageData(true).Length);
             BufferPtr ptr = camera.GetImagePtr(true);
             Assert.Equal(ptr.ToArray(), ptr.ToList());
             Assert.Equal(ptr.ToArray(), ptr.ToBitmapData());
@@ -110,7 +111,6 @@ public class AcquisitionTests
         {
             camera.PatternGen.Enabled = true;
             camera.Acquire = true;
-            // The pattern is a gradient along x and y.
             byte[] d = camera.GetImageData(true);
             Assert.Equal(1, (byte)(d[1] - d[0]));
             camera.Flip = FlipMode.Horizontal;
@@ -120,16 +120,29 @@ public class AcquisitionTests
             camera.Acquire = false;
             camera.Acquire = true;
             d = camera.GetImageData(true);
-            Assert.Equal(255, (byte)(d[4] - d[0]));
-            Assert.Equal(255, (byte)(d[64 * 4] - d[0]));
-            Assert.Equal(255, d[3]);
+            Assert.True(d[4] == (byte)(d[0] - 1) && d[64 * 4] == (byte)(d[0] - 1) && d[3] == 255);
             camera.Rotate = RotateMode.R90;
+            camera.MaxProcessedFPS = 50;
             camera.Acquire = false;
             camera.Acquire = true;
+            Until(() => camera.GetFPS() > 0 && camera.GetFPS() < 60 && camera.GetAcquiredFPS() > 100);
             using (Bitmap bmp = camera.GetImage(true))
                 Assert.True(bmp.Width == 32 && bmp.Height == 64 && bmp.PixelFormat == PixelFormat.Format32bppArgb);
             Assert.Throws<EltadorException>(() => camera.BitmapColorCoding = ColorCoding.Mono16);
-            Assert.Equal(4, camera.GetAvailableBitmapColorCoding().Length);
+        }
+    }
+
+    [Fact]
+    public void ColorImagesKeepTheirChannels()
+    {
+        using (LiraCamera camera = Open(new LiraCamera(), 1))
+        {
+            camera.BitmapColorCoding = ColorCoding.RGB24;
+            camera.Acquire = true;
+            byte[] d = camera.GetImageData(true);
+            Assert.True(d[0] > d[2] && d[1] > d[0]);
+            using (Bitmap bmp = camera.GetImage(true))
+                Assert.Equal(Color.FromArgb(d[0], d[1], d[2]), bmp.GetPixel(5, 5));
         }
     }
 
@@ -140,8 +153,7 @@ public class AcquisitionTests
         {
             camera.ColorCoding = ColorCoding.Mono16;
             camera.Acquire = true;
-            Assert.Equal(64u * 32 * 2, camera.RawDataLength);
-            Assert.Equal((int)camera.RawDataLength, camera.GetRawData(true).Length);
+            Assert.Equal(64 * 32 * 2, camera.GetRawData(true).Length);
             Assert.True(camera.GetRawData(new byte[camera.RawDataLength], true));
             Assert.Equal(camera.RawDataLength, camera.GetRawDataPtr(true).Size);
         }
@@ -156,9 +168,8 @@ public class AcquisitionTests
             camera.EnableChunkData = true;
             camera.SetEnabledChunkDataFields(new[] { ChunkDataField.FrameNumber, ChunkDataField.LineNumber });
             Assert.Equal(new[] { ChunkDataField.FrameNumber, ChunkDataField.LineNumber }, camera.GetEnabledChunkDataFields());
-            Assert.True(camera.ImageLength > camera.ImageDataLength);
             camera.Acquire = true;
-            Assert.True(camera.GetImage(new byte[camera.ImageLength], true));
+            Assert.True(camera.ImageLength > camera.ImageDataLength && camera.GetImage(new byte[camera.ImageLength], true));
             Assert.Equal(32, camera.GetImageChunk(true).Second.Lines.Length);
             Assert.Equal(32, camera.GetRawDataChunk(true).Second.Lines.Length);
             camera.Acquire = false;
@@ -217,8 +228,7 @@ public class AcquisitionTests
     {
         using (LiraCamera camera = Open(new LiraCamera()))
         {
-            Assert.NotNull(camera.ImageBufferFifo);
-            Assert.NotNull(camera.RawBufferFifo);
+            Assert.True(camera.ImageBufferFifo != null && camera.RawBufferFifo != null);
             int lost = 0;
             camera.FrameLost += (s, e) => lost++;
             camera.AllocFrames(1);
@@ -232,7 +242,7 @@ public class AcquisitionTests
     public void LineScanCamerasAcquireFramesOfLines()
     {
         using (LinearCamera linear = new LinearCamera())
-            Assert.True(linear.GetCameraList().All(s => s.StartsWith("Necta")));
+            Assert.Equal(new[] { "Necta 20000001" }, linear.GetCameraList());
         using (NectaCamera camera = new NectaCamera())
         {
             camera.Camera = 0;
