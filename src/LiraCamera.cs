@@ -174,6 +174,7 @@ namespace DalraVex
 
         private void _OnFrameAcquired()
         {
+            _DisplayFrame();
             raise_FrameAcquired(this, EventArgs.Empty);
         }
 

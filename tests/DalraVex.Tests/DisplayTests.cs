@@ -1,0 +1,52 @@
+using System.Drawing;
+using System.Threading;
+using System.Windows.Forms;
+using DalraVex;
+using Xunit;
+
+public class DisplayTests
+{
+    static Color At(Control c, int x, int y)
+    {
+        using (Bitmap screen = new Bitmap(1, 1))
+        {
+            using (Graphics g = Graphics.FromImage(screen))
+                g.CopyFromScreen(c.PointToScreen(new Point(x, y)), Point.Empty, screen.Size);
+            return screen.GetPixel(0, 0);
+        }
+    }
+
+    [Fact]
+    public void LiveDisplayAndOverlay()
+    {
+        using (LiraCamera camera = new LiraCamera())
+        using (Form form = new Form { ClientSize = new Size(100, 100), StartPosition = FormStartPosition.Manual })
+        using (ManualResetEvent drawn = new ManualResetEvent(false))
+        {
+            Panel panel = new Panel { Dock = DockStyle.Fill, BackColor = Color.Blue };
+            form.Controls.Add(panel);
+            form.Show();
+            Application.DoEvents();
+            camera.Camera = 0;
+            camera.LiveControl = panel;
+            camera.Overlay = true;
+            camera.OverlayPaint += (s, e) => e.Graphics.FillRectangle(Brushes.Red, 0, 0, 10, 10);
+            camera.Display = true;
+            camera.FrameAcquired += (s, e) => drawn.Set();
+            camera.Acquire = true;
+            Assert.True(drawn.WaitOne(2000));
+            camera.Acquire = false;
+            Color grey = camera.GetImage().GetPixel(50, 50);
+            Assert.Equal(Color.Red.ToArgb(), At(panel, 5, 5).ToArgb());
+            Assert.Equal(grey.ToArgb(), At(panel, 50, 50).ToArgb());
+
+            // A 1280 x 1024 frame fitted in 100 x 100 fills rows 10 to 89 and leaves the rest.
+            form.Refresh();
+            camera.Overlay = false;
+            camera.MaintainAspectRatio = true;
+            camera.PaintLiveControl();
+            Assert.Equal(Color.Blue.ToArgb(), At(panel, 50, 5).ToArgb());
+            Assert.Equal(grey.ToArgb(), At(panel, 50, 15).ToArgb());
+        }
+    }
+}
