@@ -36,12 +36,14 @@ public class DisplayTests
             camera.Acquire = true;
             Assert.True(drawn.WaitOne(2000));
             camera.Acquire = false;
-            Color grey = camera.GetImage().GetPixel(50, 50);
+            // The flat level of power-on Brightness 16, Shutter 1000, Gain 0.
+            Color grey = Color.FromArgb(116, 116, 116);
             Assert.Equal(Color.Red.ToArgb(), At(panel, 5, 5).ToArgb());
             Assert.Equal(grey.ToArgb(), At(panel, 50, 50).ToArgb());
 
             // A 1280 x 1024 frame fitted in 100 x 100 fills rows 10 to 89 and leaves the rest.
-            form.Refresh();
+            using (Graphics g = panel.CreateGraphics())
+                g.Clear(Color.Blue);
             camera.Overlay = false;
             camera.MaintainAspectRatio = true;
             camera.PaintLiveControl();
