@@ -1,10 +1,36 @@
 using System;
+using System.Threading;
 using DalraVex;
 using DalraVex.Interfaces;
 using Xunit;
 
 public class IOTests
 {
+    [Fact]
+    public void BasicTriggerGivesFramesOnlyAtSoftwareTrigger()
+    {
+        using (LiraCamera camera = new LiraCamera())
+        {
+            camera.Camera = 0;
+            camera.FrameRate = 100;
+            IBasicTriggerManager trigger = camera.Trigger;
+            trigger.Source = TriggerSource.Software;
+            trigger.Enabled = true;
+            camera.Acquire = true;
+            Thread.Sleep(100);
+            Assert.Equal(0u, camera.NumOfAcquiredFrames);
+            for (uint n = 1; n <= 2; n++)
+            {
+                trigger.SoftwareTrigger();
+                Assert.True(SpinWait.SpinUntil(() => camera.NumOfAcquiredFrames >= n, 2000));
+                Thread.Sleep(50);
+                Assert.Equal(n, camera.NumOfAcquiredFrames);
+            }
+            trigger.Enabled = false;
+            Assert.True(SpinWait.SpinUntil(() => camera.NumOfAcquiredFrames > 3, 2000));
+        }
+    }
+
     [Fact]
     public void BasicPIOPinsAndEvents()
     {
