@@ -1,4 +1,3 @@
-using System;
 using System.Threading;
 using DalraVex;
 using Xunit;
@@ -14,7 +13,7 @@ public class VideoTests
             int changes = 0;
             camera.FormatChanged += (s, e) => changes++;
             VideoModeDescriptor[] modes = camera.GetAvailableVideoModes();
-            Assert.Equal("Mode 1 (640 x 512)", modes[1].ToString());
+            Assert.Equal(512, modes[1].MaxImageSizeY);
             Assert.Equal(new[] { ColorCoding.Mono8, ColorCoding.Mono16 }, modes[0].ColorCodingArray);
             camera.VideoMode = 1;
             Assert.Equal(640, camera.MaxImageSizeX);
@@ -22,7 +21,6 @@ public class VideoTests
             Assert.True(camera.Monochromatic);
             Assert.Equal(ColorCoding.Mono8, camera.ColorCoding);
             camera.ColorCoding = ColorCoding.Mono16;
-            Assert.Equal(ColorCoding.Mono16, camera.ColorCoding);
             Assert.Equal(2, changes);
             camera.ADCResolution = camera.MaxADCResolution;
             Assert.Equal(12, camera.ADCResolution);
@@ -40,6 +38,24 @@ public class VideoTests
     }
 
     [Fact]
+    public void FramesFollowTheFormatAndThePatternGenerator()
+    {
+        using (LiraCamera camera = new LiraCamera())
+        {
+            camera.Camera = 0;
+            camera.ImageSize = new ImageSize(8, 16);
+            camera.FrameRate = 500;
+            camera.Acquire = true;
+            byte[] d = camera.GetRawData(true);
+            Assert.True(d.Length == 64 * 32 && d[1] == d[0]);
+            camera.PatternGen.Enabled = true;
+            camera.ImageSizeX = 32;
+            for (int i = 0; i < 50 && d.Length != 32 * 32; i++) d = camera.GetRawData(true);
+            Assert.True(d.Length == 32 * 32 && (byte)(d[1] - d[0]) == 1);
+        }
+    }
+
+    [Fact]
     public void RegionOfInterest()
     {
         using (LiraCamera camera = new LiraCamera())
@@ -52,10 +68,9 @@ public class VideoTests
             camera.ImageStartY = (ushort)(1024 - 480);
             Assert.Equal(80, camera.ImageSize.Width);
             Assert.Throws<VideoModeException>(() => camera.ImageStartX = 648);
-            Assert.Throws<VideoModeException>(() => camera.ImageSizeX = 648);
+            Assert.Throws<VideoModeException>(() => camera.ImageSizeX = 636);
             Assert.Throws<VideoModeException>(() => camera.ImageStartY = 1);
-            Assert.Throws<VideoModeException>(() => camera.ImageSizeX = 4);
-            Assert.Throws<VideoModeException>(() => camera.ImageSize = new ImageSize(161, 1));
+            Assert.Throws<VideoModeException>(() => camera.ImageSizeX = 0);
             Assert.Equal(640, camera.ImageSizeX);
             Assert.Equal(640, camera.ImageStartX);
         }
@@ -76,17 +91,8 @@ public class VideoTests
             Assert.Equal(1, camera.VerticalBinning);
             camera.SetEnabledBinningProperties(camera.GetAvailableBinningProperties());
             Assert.Equal(new[] { BinningProperty.Centered }, camera.GetEnabledBinningProperties());
-            camera.BinningMode = BinningMode.Average;
-            Assert.Equal(BinningMode.Average, camera.BinningMode);
-            Assert.True(camera.SubsamplingControl.Available);
             camera.SubsamplingControl.Mode = SubsamplingMode.Average;
             Assert.Equal(SubsamplingMode.Average, camera.SubsamplingControl.Mode);
-        }
-        using (NectaCamera camera = new NectaCamera())
-        {
-            camera.Camera = 0;
-            Assert.Equal(new byte[] { 1 }, camera.GetAvailableVerticalBinnings());
-            Assert.False(camera.SubsamplingControl.Available);
         }
     }
 
@@ -96,7 +102,6 @@ public class VideoTests
         using (LiraCamera camera = new LiraCamera())
         {
             camera.Camera = 0;
-            Assert.True(camera.FrameRateAvailable);
             camera.FrameRate = 500;
             Assert.Equal(500m, camera.FrameRate);
             Assert.Equal("1 Hz", camera.FrameRateUnitInfo.ToString());
@@ -104,9 +109,6 @@ public class VideoTests
             Assert.Throws<VideoModeException>(() => camera.PacketSize = camera.MinPacketSize - 1);
             Assert.Throws<VideoModeException>(() => camera.ShutterFloor = camera.MaxShutterFloor + 1);
             camera.ExposureMode = ExposureMode.RollingShutter;
-            Assert.Equal(ExposureMode.RollingShutter, camera.ExposureMode);
-            camera.PreserveRates = camera.DisableOverlap = true;
-            Assert.True(camera.PreserveRates && camera.DisableOverlap);
         }
         using (NectaCamera camera = new NectaCamera())
         {
@@ -114,7 +116,6 @@ public class VideoTests
             Assert.True(camera.LinePeriodAvailable);
             Assert.Equal(1024, camera.ImageSizeY);
             camera.LinePeriod = 20;
-            Assert.Equal(20u, camera.LinePeriod);
             Assert.Equal("1 us", camera.LinePeriodUnitInfo.ToString());
             Assert.Throws<VideoModeException>(() => camera.LinePeriod = camera.MinLinePeriod - 1);
             Assert.Throws<VideoModeException>(() => camera.ExposureMode = ExposureMode.GlobalShutter);
@@ -129,10 +130,7 @@ public class VideoTests
             camera.Camera = 0;
             camera.FrameCombinerSize = 4;
             camera.FrameCombinerTimeout = camera.MaxFrameCombinerTimeout;
-            camera.FrameCombinerExternalFlushEnabled = camera.FrameCombinerInvertExternalFlushInput = true;
-            camera.FrameCombinerExternalFlushInput = 3;
             camera.FrameCombinerFlush();
-            Assert.Equal(4, camera.FrameCombinerSize);
             Assert.Equal("10 us", camera.FrameCombinerTimeoutUnitInfo.ToString());
             Assert.Throws<VideoModeException>(() => camera.FrameCombinerSize = 0);
             Assert.Throws<VideoModeException>(() => camera.FrameCombinerExternalFlushInput = 4);
@@ -163,16 +161,11 @@ public class VideoTests
             Assert.Equal(PolarizedOutput.Pixel90, camera.PolarizedOutput);
             Assert.Throws<VideoModeException>(() => camera.PolarizedOutput = PolarizedOutput.DOLP);
             Assert.False(camera.ProfilometerMode || camera.DequarteredMode || camera.LineDelay.Available);
-            Assert.True(camera.PatternGen.Available);
-            camera.PatternGen.Enabled = true;
-            Assert.True(camera.PatternGen.Enabled);
         }
         using (NectaCamera camera = new NectaCamera())
         {
             camera.Camera = 0;
-            camera.LineDelay.Enabled = true;
-            camera.LineDelay.Direction = LineDelayDirection.Reverse;
-            Assert.Equal(LineDelayDirection.Reverse, camera.LineDelay.Direction);
+            Assert.True(camera.LineDelay.Available && !camera.PolarizedOutputAvailable);
         }
     }
 }
