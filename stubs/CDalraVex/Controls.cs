@@ -42,8 +42,8 @@ namespace CDalraVex
         {
             Device d = S.Device;
             string name = calibration ? "Calibration" : "UserConfig", key = name + slot;
-            if (d == null) return Status.Fail(1, "No camera is open.");
-            if (slot > MaxFlashIndex) return Status.Fail(1, "Flash slot " + slot + " is out of range.");
+            if (d == null) return Status.Fail(Status.Error, "No camera is open.");
+            if (slot > MaxFlashIndex) return Status.Fail(Status.Error, "Flash slot " + slot + " is out of range.");
             try
             {
                 XElement x;
@@ -54,16 +54,16 @@ namespace CDalraVex
                     case 2: d.Flash[key] = Settings(calibration); return Status.Ok;
                     case 4: d.Flash.Remove(key); return Status.Ok;
                     default:
-                        if (!d.Flash.TryGetValue(key, out x)) return Status.Fail(1, "Flash slot " + slot + " holds no " + name + ".");
+                        if (!d.Flash.TryGetValue(key, out x)) return Status.Fail(Status.Error, "Flash slot " + slot + " holds no " + name + ".");
                         break;
                 }
-                if (x.Name != name) return Status.Fail(1, file + " holds no " + name + ".");
+                if (x.Name != name) return Status.Fail(Status.Error, file + " holds no " + name + ".");
                 Apply(calibration, x);
                 return Status.Ok;
             }
             catch (Exception e)
             {
-                return Status.Fail(1, e.Message);
+                return Status.Fail(Status.Error, e.Message);
             }
         }
 
@@ -117,10 +117,10 @@ namespace CDalraVex
         public int Write(long index, uint[] r, uint[] g, uint[] b)
         {
             Device d = Camera->S.Device;
-            if (d == null || index < -1 || index >= NumberOfLuts) return Status.Fail(1, "LUT " + index + " cannot be written.");
+            if (d == null || index < -1 || index >= NumberOfLuts) return Status.Fail(Status.Error, "LUT " + index + " cannot be written.");
             uint[][] lut = { r, g, b };
             if (lut.Any(a => a == null || a.Length != LutLength || a.Any(v => v >= 1u << (int)LutWidth)))
-                return Status.Fail(1, "A LUT takes " + LutLength + " values of " + LutWidth + " bits.");
+                return Status.Fail(Status.Error, "A LUT takes " + LutLength + " values of " + LutWidth + " bits.");
             d.Luts[index] = lut.Select(a => (uint[])a.Clone()).ToArray();
             return Status.Ok;
         }
@@ -130,12 +130,12 @@ namespace CDalraVex
         {
             string[][] rows;
             try { rows = File.ReadAllLines(file).Where(l => l.Trim() != "").Select(l => l.Split(new[] { ' ', '\t', ',', ';' }, StringSplitOptions.RemoveEmptyEntries)).ToArray(); }
-            catch (Exception e) { return Status.Fail(1, e.Message); }
+            catch (Exception e) { return Status.Fail(Status.Error, e.Message); }
             uint[][] c = { new uint[rows.Length], new uint[rows.Length], new uint[rows.Length] };
             for (int i = 0; i < rows.Length; i++)
                 for (int k = 0; k < 3; k++)
                     if ((rows[i].Length != 1 && rows[i].Length != 3) || !uint.TryParse(rows[i][rows[i].Length == 1 ? 0 : k], out c[k][i]))
-                        return Status.Fail(1, file + " line " + (i + 1) + ": not one number or three.");
+                        return Status.Fail(Status.Error, file + " line " + (i + 1) + ": not one number or three.");
             return Write(index, c[0], c[1], c[2]);
         }
     }
@@ -155,7 +155,7 @@ namespace CDalraVex
 
         public int SetBlackLevelOffset(uint v)
         {
-            if (v > MaxBlackLevelOffset) return Status.Fail(1, "Offset " + v + " is out of range.");
+            if (v > MaxBlackLevelOffset) return Status.Fail(Status.Error, "Offset " + v + " is out of range.");
             BlackLevelOffset = v;
             return Status.Ok;
         }
@@ -163,7 +163,7 @@ namespace CDalraVex
         /// <summary>One coefficient for each sensor column.</summary>
         public int SetDSNU(ushort[] c)
         {
-            if (c == null || c.Length != Camera->S.Dsnu.Length) return Status.Fail(1, "DSNU takes one coefficient a column.");
+            if (c == null || c.Length != Camera->S.Dsnu.Length) return Status.Fail(Status.Error, "DSNU takes one coefficient a column.");
             Camera->S.Dsnu = (ushort[])c.Clone();
             return Status.Ok;
         }
@@ -171,7 +171,7 @@ namespace CDalraVex
         public int SetPRNU(double[] c)
         {
             if (c == null || c.Length != Camera->S.Prnu.Length || c.Any(v => v < MinPRNU || v > MaxPRNU))
-                return Status.Fail(1, "PRNU takes one coefficient a column, in range.");
+                return Status.Fail(Status.Error, "PRNU takes one coefficient a column, in range.");
             Camera->S.Prnu = (double[])c.Clone();
             return Status.Ok;
         }
@@ -210,7 +210,7 @@ namespace CDalraVex
         /// <summary>Sets Page (which 0), FirstPage (1) or LastPage (2).</summary>
         public int SetPage(int which, int v)
         {
-            if (v < 0 || v > MaxPage) return Status.Fail(1, "Page " + v + " is out of range.");
+            if (v < 0 || v > MaxPage) return Status.Fail(Status.Error, "Page " + v + " is out of range.");
             if (which == 0) Page = v; else if (which == 1) FirstPage = v; else LastPage = v;
             return Status.Ok;
         }
@@ -230,7 +230,7 @@ namespace CDalraVex
 
         public int SetBaudRate(uint v)
         {
-            if (v < MinBaudRate || v > MaxBaudRate) return Status.Fail(1, "Baud rate " + v + " is out of range.");
+            if (v < MinBaudRate || v > MaxBaudRate) return Status.Fail(Status.Error, "Baud rate " + v + " is out of range.");
             BaudRate = v;
             return Status.Ok;
         }
@@ -267,7 +267,7 @@ namespace CDalraVex
         public int SetThresholds(ushort leftLower, ushort rightLower, ushort upper)
         {
             if (Math.Max(leftLower, Math.Max(rightLower, upper)) > MaxThreshold)
-                return Status.Fail(1, "A threshold is out of range.");
+                return Status.Fail(Status.Error, "A threshold is out of range.");
             LeftLowerThreshold = leftLower;
             RightLowerThreshold = rightLower;
             UpperThreshold = upper;
@@ -276,7 +276,7 @@ namespace CDalraVex
 
         public int SetPrecision(byte v)
         {
-            if (Array.IndexOf(Precisions, v) < 0) return Status.Fail(1, "Precision " + v + " is out of range.");
+            if (Array.IndexOf(Precisions, v) < 0) return Status.Fail(Status.Error, "Precision " + v + " is out of range.");
             Precision = v;
             return Status.Ok;
         }
