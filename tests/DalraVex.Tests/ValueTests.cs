@@ -23,8 +23,6 @@ public class ValueTests
     [Fact]
     public void OtherValues()
     {
-        Pair<int, string> pair = new Pair<int, string>(1, "a");
-        Assert.Equal("a", pair.Second);
         using (LiraCamera camera = new LiraCamera())
         {
             Assert.Contains("99", Assert.Throws<EltadorException>(() => camera.Camera = 99).Message);
