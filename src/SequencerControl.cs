@@ -122,8 +122,8 @@ namespace DalraVex {
 			return GetAvailableResetSources();
 			}
 
-		public uint[] GetAvailableResetExternalInputs() {
-			return (uint[])CDalraVex.ISequencerControl.Inputs.Clone();
+		unsafe public uint[] GetAvailableResetExternalInputs() {
+			return m_sequencer->Camera->Inputs();
 			}
 
 		public uint[] GetAvailableIncrementExternalInputs() {

@@ -241,7 +241,7 @@ namespace CDalraVex
                 ChunkData* c = (ChunkData*)p;
                 c->Fields = f;
                 c->FrameNumber = On(0, n);
-                c->TimeStamp = On(1, 1) * (ulong)(Stopwatch.GetTimestamp() * 1e6 / Stopwatch.Frequency);
+                c->TimeStamp = On(1, 1) * (ulong)(s.Clock.Elapsed.Ticks / 10);
                 c->EncoderPosition = On(3, pos) | On(2, pos & 0xFFFF);
                 c->InputStatus = On(4, input);
                 c->SequencerPage = On(6, (uint)Sequencer.Page);

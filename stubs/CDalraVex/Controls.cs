@@ -202,7 +202,6 @@ namespace CDalraVex
         public const int MaxPage = 15;
         /// <summary>External, Software, FrameStart; inputs are the PIO pins.</summary>
         public static readonly int[] Sources = { 0, 1, 2 };
-        public static readonly uint[] Inputs = { 0, 1, 2, 3 };
         public bool Enabled, Loop, DetectResetExternalInputEdge, InvertResetExternalInput, DetectIncrementExternalInputEdge, InvertIncrementExternalInput;
         public int FirstPage, LastPage, ResetSource, IncrementSource;
         public uint ResetExternalInput, IncrementExternalInput;

@@ -182,7 +182,7 @@ namespace CDalraVex
             {
                 byte[] d = s.LastImage;
                 if (d == null) return null;
-                int n = s.LastCoding == 0 ? 1 : s.LastCoding == 15 ? 4 : 3;
+                int n = Bpp(s.LastCoding);
                 double[] m = new double[4];
                 for (int i = 0; i < d.Length; i++) m[i % n] += d[i];
                 for (int c = 0; c < n; c++) m[c] /= d.Length / n;
@@ -202,7 +202,7 @@ namespace CDalraVex
             return true;
         }
 
-        public bool LightMeterROIAvailable() { Model m = Model; return m != null && !m.LineScan; }
+        public bool LightMeterROIAvailable() { return AreaScan; }
 
         public int SetLightMeterROI(ushort x, ushort y, ushort w, ushort h)
         {

@@ -11,7 +11,7 @@ namespace CDalraVex
         public uint MinAcquisitionBurstLength, MaxAcquisitionBurstLength, AcquisitionBurstLength;
 
         /// <summary>Power-on I/O settings, run by Init: every pin an input at low level, triggers off.</summary>
-        internal void PowerOnIO()
+        partial void PowerOnIO()
         {
             PIOHighThresholdAvailable = PIOHighVoltageOutAvailable = PIOShutdownAvailable = AcquisitionBurstAvailable = true;
             PIOHighThreshold = PIOHighVoltageOut = PIOShutdown = false;
@@ -101,8 +101,7 @@ namespace CDalraVex
         /// <summary>External and Software; a line-scan camera adds PLL, Encoder and EncoderOnce.</summary>
         public int[] Sources()
         {
-            Model m = Camera->Model;
-            return m != null && m.LineScan ? new[] { 0, 1, 2, 3, 4 } : new[] { 0, 1 };
+            return Camera->LineScan ? new[] { 0, 1, 2, 3, 4 } : new[] { 0, 1 };
         }
 
         public int SetSource(int source)

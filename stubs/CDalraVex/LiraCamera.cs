@@ -103,6 +103,7 @@ namespace CDalraVex
         partial void PowerOnAcquisition();
         partial void PowerOnFeatures();
         partial void PowerOnControls();
+        partial void PowerOnIO();
         partial void OnClose();
 
         public string[] GetCameraList()
