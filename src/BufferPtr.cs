@@ -103,15 +103,15 @@ namespace DalraVex {
 			}
 
 		/// <summary>
-		/// Mono8 and Raw8 give an 8 bpp grey bitmap, RGB24 and BGR24 24 bpp, BGRA32 32 bpp ARGB; the
-		/// rows are read in the buffer's line order.
+		/// Mono8 and Raw8 give an 8 bpp grey bitmap, as do Mono16 and Raw16 from their high byte; RGB24
+		/// and BGR24 give 24 bpp, BGRA32 32 bpp ARGB; the rows are read in the buffer's line order.
 		/// </summary>
 		unsafe public Bitmap ToBitmap() {
 			CDalraVex.BufferPtr* b = m_buffer;
 			int w = b->Width, h = b->Height, cc = b->ColorCoding, bpp = CDalraVex.LiraCamera.Bpp(cc);
 			PixelFormat format = bpp == 4 ? PixelFormat.Format32bppArgb : bpp == 3 ? PixelFormat.Format24bppRgb : PixelFormat.Format8bppIndexed;
 			Bitmap bmp = new Bitmap(w, h, format);
-			if (bpp == 1) {
+			if (bpp <= 2) {
 				ColorPalette palette = bmp.Palette;
 				for (int i = 0; i < 256; i++) palette.Entries[i] = Color.FromArgb(i, i, i);
 				bmp.Palette = palette;
@@ -119,7 +119,9 @@ namespace DalraVex {
 			BitmapData data = bmp.LockBits(new Rectangle(0, 0, w, h), ImageLockMode.WriteOnly, format);
 			for (int y = 0; y < h; y++) {
 				byte* src = b->Data + (b->LineOrder == 1 ? h - 1 - y : y) * w * bpp, dst = (byte*)data.Scan0 + y * data.Stride;
-				Buffer.MemoryCopy(src, dst, w * bpp, w * bpp);
+				if (bpp == 2)
+					for (int x = 0; x < w; x++) dst[x] = src[2 * x + 1];
+				else Buffer.MemoryCopy(src, dst, w * bpp, w * bpp);
 				if (cc == 4)
 					for (int x = 0; x < w * 3; x += 3) { dst[x] = src[x + 2]; dst[x + 2] = src[x]; }
 				}

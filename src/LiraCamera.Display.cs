@@ -15,8 +15,8 @@ namespace DalraVex
         private long m_LastDisplayed;
 
         /// <summary>
-        /// Runs on the acquisition thread for each new frame and paints it when Display is on and
-        /// 1/MaxDisplayedFPS has passed since the last one painted.
+        /// Runs on the acquisition thread for each frame, queued or lost, and paints the newest image
+        /// when Display is on and 1/MaxDisplayedFPS has passed since the last one painted.
         /// </summary>
         private void _DisplayFrame()
         {

@@ -284,7 +284,7 @@ namespace DalraVex
 
         unsafe public virtual UnitInfo FrameCombinerTimeoutUnitInfo
         {
-            get { return new UnitInfo(10, -6, 10, 1, "s", "10 us"); }
+            get { return new UnitInfo(10, -6, 10, 10, "s", "10 us"); }
         }
 
         unsafe public virtual bool FrameCombinerExternalFlushAvailable

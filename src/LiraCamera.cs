@@ -180,6 +180,7 @@ namespace DalraVex
 
         private void _OnFrameLost()
         {
+            _DisplayFrame();
             raise_FrameLost(this, EventArgs.Empty);
         }
 

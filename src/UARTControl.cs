@@ -88,8 +88,8 @@ namespace DalraVex {
 			get { return Available; }
 			}
 
-		public bool TxFIFOEmpty {
-			get { return true; }
+		unsafe public bool TxFIFOEmpty {
+			get { return m_control->TxFIFOEmpty; }
 			}
 
 		public uint TxFIFOSize {

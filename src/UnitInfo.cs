@@ -21,12 +21,6 @@ namespace DalraVex {
 		private string _Unit;
 		private string _String;
 
-		/// <summary>
-		/// Base of the unit.
-		/// </summary>
-		/// <remarks>
-		/// Usually decimal base ist used, but for memory, e.g. binary might be needed.
-		/// </remarks>
 		internal UnitInfo(byte unitBase, int exponent, float multiplier, double factor, string unit, string text) {
 			_Base = unitBase;
 			_Exponent = exponent;
@@ -36,6 +30,12 @@ namespace DalraVex {
 			_String = text;
 			}
 
+		/// <summary>
+		/// Base of the unit.
+		/// </summary>
+		/// <remarks>
+		/// Usually decimal base ist used, but for memory, e.g. binary might be needed.
+		/// </remarks>
 		public byte Base { get { return _Base; } }
 		/// <summary>
 		/// Exponent of the unit in order set `Unit = Factor * Base ^ Exponent`.

@@ -119,6 +119,7 @@ namespace CDalraVex
             if (ImageFifo.Size == 0 || RawFifo.Size == 0) return Status.Fail(Status.AcqThread, "No frame buffers are allocated.");
             if (s.AcqRunning) return Status.Ok;
             FlushFrames(s);
+            while (s.TriggerSignal.Wait(0)) { }
             s.FpsCount[0] = s.FpsCount[1] = 0;
             s.AcqRunning = true;
             LiraCamera* p = Self;
@@ -158,7 +159,7 @@ namespace CDalraVex
             long next = Stopwatch.GetTimestamp(), now;
             while (s.AcqRunning && s.AcqThread == Thread.CurrentThread)
             {
-                if (Trigger.Enabled && Trigger.Source == 1 || FrameStartTrigger.Enabled && FrameStartTrigger.Source == 1)
+                if (SoftwareSource())
                 {
                     if (!s.TriggerSignal.Wait(20)) continue;
                 }
@@ -189,10 +190,14 @@ namespace CDalraVex
             byte[] chunk = EnableChunkData ? MakeChunk(s, n) : null;
             AcquiredFrames++;
             CountFps(s, 1, ref AcquiredFPS);
-            QueueFrame(s, 1, BufferPtr.Make(raw, (ushort)w, (ushort)h, cc, 0, chunk, n), RawFrameAcquired);
+            BufferPtr* frame = BufferPtr.Make(raw, (ushort)w, (ushort)h, cc, 0, chunk, n);
 
             long t = Stopwatch.GetTimestamp();
-            if (MaxProcessedFPS > 0 && t - s.LastProcessed < Stopwatch.Frequency / MaxProcessedFPS) return;
+            if (MaxProcessedFPS > 0 && t - s.LastProcessed < Stopwatch.Frequency / MaxProcessedFPS)
+            {
+                QueueFrame(s, 1, frame, RawFrameAcquired);
+                return;
+            }
             s.LastProcessed = t;
             int bc = ImageCoding(), ob = Bpp(bc), rot = Rotate, flip = Flip, order = BitmapLineOrder;
             int ow = rot % 2 == 1 ? h : w, oh = rot % 2 == 1 ? w : h;
@@ -224,6 +229,8 @@ namespace CDalraVex
                 s.LastWidth = (ushort)ow;
                 s.LastHeight = (ushort)oh;
             }
+            // Queued once the newest image is kept, so that a lost raw frame already shows this one.
+            QueueFrame(s, 1, frame, RawFrameAcquired);
             CountFps(s, 0, ref ProcessedFPS);
             QueueFrame(s, 0, BufferPtr.Make(img, (ushort)ow, (ushort)oh, bc, order, chunk, n), FrameAcquired);
         }

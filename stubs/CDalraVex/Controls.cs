@@ -2,6 +2,7 @@
 // and profilometer. It stores what it is given; LUTs and flash slots stay on the Device.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Xml;
@@ -224,8 +225,11 @@ namespace CDalraVex
         public static readonly uint[] InputPorts = { 0, 1 };
         public uint BaudRate, InputPort;
         public bool Overrun;
+        /// <summary>When the last byte sent has gone out, in Stopwatch ticks: each byte takes 10 bits at BaudRate.</summary>
+        public long TxEnd;
 
         public uint RxFIFOLevel => (uint)Camera->S.Rx.Count;
+        public bool TxFIFOEmpty => Stopwatch.GetTimestamp() >= TxEnd;
 
         public int SetBaudRate(uint v)
         {
@@ -238,6 +242,7 @@ namespace CDalraVex
         public void Send(byte[] data)
         {
             Queue<byte> rx = Camera->S.Rx;
+            if (BaudRate > 0) TxEnd = Math.Max(TxEnd, Stopwatch.GetTimestamp()) + data.Length * 10L * Stopwatch.Frequency / BaudRate;
             foreach (byte b in data)
                 if (rx.Count < RxFIFOSize) rx.Enqueue(b); else Overrun = true;
         }
@@ -252,6 +257,7 @@ namespace CDalraVex
         {
             Camera->S.Rx.Clear();
             Overrun = false;
+            TxEnd = 0;
         }
     }
 

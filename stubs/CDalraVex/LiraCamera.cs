@@ -171,10 +171,15 @@ namespace CDalraVex
             lock (Bus.Sync) Session.All.Remove(Id);
         }
 
-        /// <summary>Releases the acquisition thread once while a software trigger source is enabled.</summary>
+        /// <summary>Releases the acquisition thread once while acquiring with a software trigger source enabled.</summary>
         public void SoftwareTrigger()
         {
-            S.TriggerSignal.Release();
+            if (S.AcqRunning && SoftwareSource()) S.TriggerSignal.Release();
+        }
+
+        private bool SoftwareSource()
+        {
+            return Trigger.Enabled && Trigger.Source == 1 || FrameStartTrigger.Enabled && FrameStartTrigger.Source == 1;
         }
 
         /// <summary>

@@ -155,7 +155,10 @@ public class AcquisitionTests
             camera.Acquire = true;
             Assert.Equal(64 * 32 * 2, camera.GetRawData(true).Length);
             Assert.True(camera.GetRawData(new byte[camera.RawDataLength], true));
-            Assert.Equal(camera.RawDataLength, camera.GetRawDataPtr(true).Size);
+            BufferPtr ptr = camera.GetRawDataPtr(true);
+            Assert.Equal(camera.RawDataLength, ptr.Size);
+            using (Bitmap bmp = ptr.ToBitmap())
+                Assert.True(bmp.PixelFormat == PixelFormat.Format8bppIndexed && bmp.GetPixel(5, 5) == Color.FromArgb(ptr[1], ptr[1], ptr[1]));
         }
     }
 

@@ -163,10 +163,10 @@ public class ControlTests
             Assert.Equal(new byte[] { 1, 2 }, uart.Read(2));
             Assert.Equal(new byte[] { 3 }, uart.Read(5));
             uart.Send(new byte[uart.RxFIFOSize + 1]);
-            Assert.True(uart.Overrun);
+            Assert.True(uart.Overrun && !uart.TxFIFOEmpty);
             Assert.Equal(uart.RxFIFOSize, uart.RxFIFOLevel);
             uart.Reset();
-            Assert.False(uart.Overrun);
+            Assert.False(uart.Overrun || !uart.TxFIFOEmpty);
             Assert.Equal(0u, uart.RxFIFOLevel);
             Assert.Throws<EltadorException>(() => uart.BaudRate = uart.MaxBaudRate + 1);
         }

@@ -21,7 +21,7 @@ public class DisplayTests
     {
         using (LiraCamera camera = new LiraCamera())
         using (Form form = new Form { ClientSize = new Size(100, 100), StartPosition = FormStartPosition.Manual })
-        using (ManualResetEvent drawn = new ManualResetEvent(false))
+        using (ManualResetEvent lost = new ManualResetEvent(false))
         {
             Panel panel = new Panel { Dock = DockStyle.Fill, BackColor = Color.Blue };
             form.Controls.Add(panel);
@@ -32,14 +32,20 @@ public class DisplayTests
             camera.Overlay = true;
             camera.OverlayPaint += (s, e) => e.Graphics.FillRectangle(Brushes.Red, 0, 0, 10, 10);
             camera.Display = true;
-            camera.FrameAcquired += (s, e) => drawn.Set();
+            camera.AllocFrames(1);
+            camera.FrameLost += (s, e) => lost.Set();
             camera.Acquire = true;
-            Assert.True(drawn.WaitOne(2000));
-            camera.Acquire = false;
+            Assert.True(lost.WaitOne(2000));
             // The flat level of power-on Brightness 16, Shutter 1000, Gain 0.
             Color grey = Color.FromArgb(116, 116, 116);
             Assert.Equal(Color.Red.ToArgb(), At(panel, 5, 5).ToArgb());
             Assert.Equal(grey.ToArgb(), At(panel, 50, 50).ToArgb());
+
+            // With the queue full and no image read, the live view still follows the moving pattern.
+            camera.PatternGen.Enabled = true;
+            int before = At(panel, 50, 50).ToArgb();
+            Assert.True(SpinWait.SpinUntil(() => At(panel, 50, 50).ToArgb() != before, 2000));
+            camera.Acquire = false;
 
             // A 1280 x 1024 frame fitted in 100 x 100 fills rows 10 to 89 and leaves the rest.
             using (Graphics g = panel.CreateGraphics())
@@ -48,7 +54,7 @@ public class DisplayTests
             camera.MaintainAspectRatio = true;
             camera.PaintLiveControl();
             Assert.Equal(Color.Blue.ToArgb(), At(panel, 50, 5).ToArgb());
-            Assert.Equal(grey.ToArgb(), At(panel, 50, 15).ToArgb());
+            Assert.NotEqual(Color.Blue.ToArgb(), At(panel, 50, 15).ToArgb());
         }
     }
 }

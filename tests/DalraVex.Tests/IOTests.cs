@@ -16,6 +16,7 @@ public class IOTests
             IBasicTriggerManager trigger = camera.Trigger;
             trigger.Source = TriggerSource.Software;
             trigger.Enabled = true;
+            trigger.SoftwareTrigger();
             camera.Acquire = true;
             Thread.Sleep(100);
             Assert.Equal(0u, camera.NumOfAcquiredFrames);

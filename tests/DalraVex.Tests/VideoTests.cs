@@ -131,7 +131,8 @@ public class VideoTests
             camera.FrameCombinerSize = 4;
             camera.FrameCombinerTimeout = camera.MaxFrameCombinerTimeout;
             camera.FrameCombinerFlush();
-            Assert.Equal("10 us", camera.FrameCombinerTimeoutUnitInfo.ToString());
+            UnitInfo unit = camera.FrameCombinerTimeoutUnitInfo;
+            Assert.True(unit.ToString() == "10 us" && unit.Factor == 10);
             Assert.Throws<VideoModeException>(() => camera.FrameCombinerSize = 0);
             Assert.Throws<VideoModeException>(() => camera.FrameCombinerExternalFlushInput = 4);
         }
