@@ -75,6 +75,10 @@ namespace DalraVex {
 			m_ppBuffer = m_buffer = buffer;
 			}
 
+		~BufferPtr() {
+			Dispose(false);
+			}
+
 		private void OnDispose() {
 			if (_ChunkData != null) _ChunkData.Dispose();
 			OnFinalize();

@@ -173,12 +173,13 @@ namespace DalraVex
 
         unsafe public virtual BufferPtr GetImagePtr(bool sync)
         {
-            return _Ptr(m_pDevice->GetFrame(0, sync));
+            return _Ptr(ref m_LastPtr, m_pDevice->GetFrame(0, sync));
         }
 
         unsafe public virtual BufferPtr GetRawDataPtr(bool sync)
         {
-            return _Ptr(m_pDevice->GetFrame(1, sync));
+            _Ptr(ref m_LastPtr, null);
+            return _Ptr(ref m_LastRawPtr, m_pDevice->GetFrame(1, sync));
         }
 
         unsafe public virtual ColorCoding[] GetAvailableBitmapColorCoding()
@@ -220,14 +221,17 @@ namespace DalraVex
 
         #endregion
 
-        private BufferPtr m_LastPtr;
+        private BufferPtr m_LastPtr, m_LastRawPtr;
 
-        /// <summary>Wraps a frame and disposes the one handed out before.</summary>
-        unsafe private BufferPtr _Ptr(CDalraVex.BufferPtr* frame)
+        /// <summary>
+        /// Wraps a frame and disposes the one handed out before in the same slot: an image goes at the next
+        /// GetImagePtr or GetRawDataPtr, a raw frame at the next GetRawDataPtr (IVideoSource's doc).
+        /// </summary>
+        unsafe private BufferPtr _Ptr(ref BufferPtr last, CDalraVex.BufferPtr* frame)
         {
-            if (m_LastPtr != null)
-                m_LastPtr.Dispose();
-            return m_LastPtr = frame == null ? null : new BufferPtr(frame);
+            if (last != null)
+                last.Dispose();
+            return last = frame == null ? null : new BufferPtr(frame);
         }
 
         unsafe private static BufferPtr[] _Burst(IntPtr[] frames)

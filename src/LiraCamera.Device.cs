@@ -118,6 +118,8 @@ namespace DalraVex
             foreach (IPIOPort port in m_PIOPorts)
                 ((IDisposable)port).Dispose();
             _IBasicTriggerManagerDispose();
+            _Ptr(ref m_LastPtr, null);
+            _Ptr(ref m_LastRawPtr, null);
             NativeModule.delete(m_pDevice);
             m_pDevice = null;
             m_device = null;

@@ -270,7 +270,7 @@ namespace DalraVex
         unsafe public virtual 
             bool GetImage(byte[] buffer)
         {
-            // Parameterless overloads default to sync = true.
+            // The buffer-only overloads default to sync = true; the parameterless ones to false.
             return GetImage(buffer, true);
         }
 
@@ -300,7 +300,7 @@ namespace DalraVex
 
         unsafe public virtual Bitmap GetImage()
         {
-            return GetImage(true);
+            return GetImage(false);
         }
 
         unsafe public virtual Pair<Bitmap, ChunkData> GetImageChunk([MarshalAs(UnmanagedType.U1)] bool sync)
@@ -332,12 +332,12 @@ namespace DalraVex
 
         unsafe public virtual Pair<Bitmap, ChunkData> GetImageChunk()
         {
-            return GetImageChunk(true);
+            return GetImageChunk(false);
         }
 
         unsafe public virtual BufferPtr GetImagePtr()
         {
-            return GetImagePtr(true);
+            return GetImagePtr(false);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -404,7 +404,7 @@ namespace DalraVex
 
         unsafe public virtual byte[] GetImageData()
         {
-            return GetImageData(true);
+            return GetImageData(false);
         }
 
         unsafe public virtual 
@@ -433,7 +433,7 @@ namespace DalraVex
 
         unsafe public virtual Pair<byte[], ChunkData> GetImageDataChunk()
         {
-            return GetImageDataChunk(true);
+            return GetImageDataChunk(false);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -497,7 +497,7 @@ namespace DalraVex
 
         unsafe public virtual byte[] GetRawData()
         {
-            return GetRawData(true);
+            return GetRawData(false);
         }
 
         unsafe public virtual 
@@ -526,12 +526,12 @@ namespace DalraVex
 
         unsafe public virtual Pair<byte[], ChunkData> GetRawDataChunk()
         {
-            return GetRawDataChunk(true);
+            return GetRawDataChunk(false);
         }
 
         unsafe public virtual BufferPtr GetRawDataPtr()
         {
-            return GetRawDataPtr(true);
+            return GetRawDataPtr(false);
         }
 
         #endregion
@@ -603,6 +603,11 @@ namespace DalraVex
             // Managed and native cleanup has already run, so the finalizer is suppressed to avoid
             // a second Dispose(false) pass.
             GC.SuppressFinalize(this);
+        }
+
+        ~LiraCamera()
+        {
+            Dispose(false);
         }
 
         #endregion

@@ -63,7 +63,7 @@ namespace DalraVex {
 		/// <returns>
 		/// String format of the object.
 		/// </returns>
-		public string ToString() {
+		public override string ToString() {
 			// String.Copy returns a new string instance equal to the stored one rather than the
 			// same reference.
 			return String.Copy(_String);

@@ -318,7 +318,7 @@ namespace DalraVex.Interfaces
         ushort UnitImageStartX { get; }
         
         /// <summary>
-        /// Gets the unit vertical image size in pixels.
+        /// Gets the unit vertical image start in pixels.
         /// </summary>
         ushort UnitImageStartY { get; }
         

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -43,6 +44,9 @@ public class AcquisitionTests
             camera.FrameStartTrigger.Enabled = true;
             camera.FrameStartTrigger.Source = TriggerSource.Software;
             camera.Acquire = true;
+            camera.ImageTimeout = 5000;
+            Stopwatch watch = Stopwatch.StartNew();
+            Assert.True(camera.GetImage() == null && camera.GetRawDataPtr() == null && watch.ElapsedMilliseconds < 1000);
             camera.ImageTimeout = 100;
             Assert.Null(camera.GetImagePtr(true));
             camera.SoftwareTrigger();
@@ -156,6 +160,7 @@ public class AcquisitionTests
             Assert.Equal(64 * 32 * 2, camera.GetRawData(true).Length);
             Assert.True(camera.GetRawData(new byte[camera.RawDataLength], true));
             BufferPtr ptr = camera.GetRawDataPtr(true);
+            camera.GetImage(true).Dispose();
             Assert.Equal(camera.RawDataLength, ptr.Size);
             using (Bitmap bmp = ptr.ToBitmap())
                 Assert.True(bmp.PixelFormat == PixelFormat.Format8bppIndexed && bmp.GetPixel(5, 5) == Color.FromArgb(ptr[1], ptr[1], ptr[1]));

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using Bus = CDalraVex.Bus;
 using DalraVex;
 using Xunit;
@@ -35,6 +36,13 @@ public class DeviceTests
             Assert.Equal(-1, camera.Camera);
             camera.Camera = 1;
         }
+        Thread dropped = new Thread(() => new LiraCamera().Camera = 0);
+        dropped.Start();
+        dropped.Join();
+        GC.Collect();
+        GC.WaitForPendingFinalizers();
+        using (LiraCamera camera = new LiraCamera())
+            Assert.True(camera.TryOpen(0));
     }
 
     [Fact]

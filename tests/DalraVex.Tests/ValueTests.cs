@@ -31,7 +31,7 @@ public class ValueTests
             Assert.Equal(80, camera.ImageSize.Width);
             Assert.Equal(60, camera.ImageSize.Height);
             Assert.Equal("Mode 1 (640 x 512)", camera.GetAvailableVideoModes()[1].ToString());
-            Assert.Equal("1 MB/s", camera.BandwidthLimitUnitInfo.ToString());
+            Assert.Equal("1 MB/s", $"{camera.BandwidthLimitUnitInfo}");
         }
         Assert.IsAssignableFrom<EltadorException>(new AcqThreadException("no buffers"));
         Assert.IsAssignableFrom<EltadorException>(new LowSpeedException());
