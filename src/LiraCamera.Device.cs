@@ -63,8 +63,8 @@ namespace DalraVex
 
             _IVideoControllerInit();
             m_Trigger = new BasicTriggerManager(&m_pDevice->Trigger);
-            m_pUserLut = new UserLutControl(&m_pDevice->UserLut);
-            m_pUserConfig = new UserConfig(&m_pDevice->UserConfig);
+            m_UserLut = new UserLutControl(&m_pDevice->UserLut);
+            m_UserConfig = new UserConfig(&m_pDevice->UserConfig);
             m_AcquisitionStartTrigger = new TriggerControl(&m_pDevice->AcquisitionStartTrigger);
             m_FrameStartTrigger = new TriggerControl(&m_pDevice->FrameStartTrigger);
             m_LineStartTrigger = new TriggerControl(&m_pDevice->LineStartTrigger);
@@ -111,7 +111,7 @@ namespace DalraVex
             if (m_pDevice == null)
                 return;
             _IVideoControllerDispose();
-            foreach (IDisposable control in new IDisposable[] { m_pUserLut, m_pUserConfig, m_AcquisitionStartTrigger,
+            foreach (IDisposable control in new IDisposable[] { m_UserLut, m_UserConfig, m_AcquisitionStartTrigger,
                 m_FrameStartTrigger, m_LineStartTrigger, m_ExposureEndTrigger, m_Strobe, m_PLL, m_Encoder,
                 m_Calibration, m_Sequencer, m_UART, m_Profilometer })
                 control.Dispose();

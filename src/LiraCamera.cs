@@ -8,12 +8,6 @@ namespace DalraVex
     using System.Windows.Forms;
     using DalraVex.Interfaces;
 
-    using UInt8 = System.Byte;
-    using UInt16 = System.UInt16;
-    using UInt32 = System.UInt32;
-    using UInt64 = System.UInt64;
-    using Int32 = System.Int32;
-
     public partial class LiraCamera:
         IDevice,
         IVideoController,
@@ -29,42 +23,38 @@ namespace DalraVex
         private delegate void _DeviceCallback();
         private unsafe CDalraVex.LiraCamera* m_pDevice;
         private unsafe CDalraVex.LiraCamera* m_device;
-        private UserLutControl m_pUserLut;
-        private UserConfig m_pUserConfig;
+        private UserLutControl m_UserLut;
+        private UserConfig m_UserConfig;
 
         public virtual event System.EventHandler CameraListChanged;
-        protected virtual void raise_CameraListChanged (object value0, System.EventArgs value1)
+        protected virtual void raise_CameraListChanged (object sender, System.EventArgs e)
         {
             // The handler is copied to a local before the null test, so a subscriber that detaches
             // on another thread between the test and the call cannot cause a null invocation.
-            System.EventHandler handler_to_raise = CameraListChanged;
-            if (object.ReferenceEquals (handler_to_raise, null) == false) 
-                handler_to_raise (value0, value1);
-            return ;
+            System.EventHandler handler = CameraListChanged;
+            if (handler != null)
+                handler (sender, e);
         }
         public virtual event System.EventHandler CameraPlugged;
-        protected virtual void raise_CameraPlugged (object value0, System.EventArgs value1)
+        protected virtual void raise_CameraPlugged (object sender, System.EventArgs e)
         {
-            System.EventHandler handler_to_raise = CameraPlugged;
-            if (object.ReferenceEquals (handler_to_raise, null) == false) 
-                handler_to_raise (value0, value1);
-            return ;
+            System.EventHandler handler = CameraPlugged;
+            if (handler != null)
+                handler (sender, e);
         }
         public virtual event System.EventHandler CameraUnplugged;
-        protected virtual void raise_CameraUnplugged (object value0, System.EventArgs value1)
+        protected virtual void raise_CameraUnplugged (object sender, System.EventArgs e)
         {
-            System.EventHandler handler_to_raise = CameraUnplugged;
-            if (object.ReferenceEquals (handler_to_raise, null) == false) 
-                handler_to_raise (value0, value1);
-            return ;
+            System.EventHandler handler = CameraUnplugged;
+            if (handler != null)
+                handler (sender, e);
         }
         public virtual event System.EventHandler OverTemperatureStatusChanged;
-        protected virtual void raise_OverTemperatureStatusChanged (object value0, System.EventArgs value1)
+        protected virtual void raise_OverTemperatureStatusChanged (object sender, System.EventArgs e)
         {
-            System.EventHandler handler_to_raise = OverTemperatureStatusChanged;
-            if (object.ReferenceEquals (handler_to_raise, null) == false) 
-                handler_to_raise (value0, value1);
-            return ;
+            System.EventHandler handler = OverTemperatureStatusChanged;
+            if (handler != null)
+                handler (sender, e);
         }
 
         /// <summary>
@@ -116,60 +106,53 @@ namespace DalraVex
         #region VideoController callback status and methods
 
         public virtual event PaintEventHandler OverlayPaint;
-        protected virtual void raise_OverlayPaint (object value0, PaintEventArgs value1)
+        protected virtual void raise_OverlayPaint (object sender, PaintEventArgs e)
         {
-            PaintEventHandler handler_to_raise = OverlayPaint;
-            if (object.ReferenceEquals (handler_to_raise, null) == false) 
-                handler_to_raise.Invoke(value0, value1);
-            return ;
+            PaintEventHandler handler = OverlayPaint;
+            if (handler != null)
+                handler.Invoke(sender, e);
         }
         public virtual event System.EventHandler FrameAcquired;
-        protected virtual void raise_FrameAcquired (object value0, System.EventArgs value1)
+        protected virtual void raise_FrameAcquired (object sender, System.EventArgs e)
         {
-            System.EventHandler handler_to_raise = FrameAcquired;
-            if (object.ReferenceEquals (handler_to_raise, null) == false) 
-                handler_to_raise (value0, value1);
-            return ;
+            System.EventHandler handler = FrameAcquired;
+            if (handler != null)
+                handler (sender, e);
         }
         public virtual event System.EventHandler FrameLost;
-        protected virtual void raise_FrameLost (object value0, System.EventArgs value1)
+        protected virtual void raise_FrameLost (object sender, System.EventArgs e)
         {
-            System.EventHandler handler_to_raise = FrameLost;
-            if (object.ReferenceEquals (handler_to_raise, null) == false) 
-                handler_to_raise (value0, value1);
-            return ;
+            System.EventHandler handler = FrameLost;
+            if (handler != null)
+                handler (sender, e);
         }
         public virtual event System.EventHandler RawFrameAcquired;
-        protected virtual void raise_RawFrameAcquired (object value0, System.EventArgs value1)
+        protected virtual void raise_RawFrameAcquired (object sender, System.EventArgs e)
         {
-            System.EventHandler handler_to_raise = RawFrameAcquired;
-            if (object.ReferenceEquals (handler_to_raise, null) == false) 
-                handler_to_raise (value0, value1);
-            return ;
+            System.EventHandler handler = RawFrameAcquired;
+            if (handler != null)
+                handler (sender, e);
         }
         public virtual event System.EventHandler AcquisitionStarted;
-        protected virtual void raise_AcquisitionStarted (object value0, System.EventArgs value1)
+        protected virtual void raise_AcquisitionStarted (object sender, System.EventArgs e)
         {
-            System.EventHandler handler_to_raise = AcquisitionStarted;
-            if (object.ReferenceEquals (handler_to_raise, null) == false) 
-                handler_to_raise (value0, value1);
-            return ;
+            System.EventHandler handler = AcquisitionStarted;
+            if (handler != null)
+                handler (sender, e);
         }
         public virtual event System.EventHandler AcquisitionStopped;
-        protected virtual void raise_AcquisitionStopped (object value0, System.EventArgs value1)
+        protected virtual void raise_AcquisitionStopped (object sender, System.EventArgs e)
         {
-            System.EventHandler handler_to_raise = AcquisitionStopped;
-            if (object.ReferenceEquals (handler_to_raise, null) == false) 
-                handler_to_raise (value0, value1);
-            return ;
+            System.EventHandler handler = AcquisitionStopped;
+            if (handler != null)
+                handler (sender, e);
         }
         public virtual event System.EventHandler FormatChanged;
-        protected virtual void raise_FormatChanged (object value0, System.EventArgs value1)
+        protected virtual void raise_FormatChanged (object sender, System.EventArgs e)
         {
-            System.EventHandler handler_to_raise = FormatChanged;
-            if (object.ReferenceEquals (handler_to_raise, null) == false) 
-                handler_to_raise (value0, value1);
-            return ;
+            System.EventHandler handler = FormatChanged;
+            if (handler != null)
+                handler (sender, e);
         }
 
         private void _OnFrameAcquired()
@@ -542,7 +525,7 @@ namespace DalraVex
         {
             get
             {
-                return m_pUserLut;
+                return m_UserLut;
             }
         }
 
@@ -554,7 +537,7 @@ namespace DalraVex
         {
             get
             {
-                return m_pUserConfig;
+                return m_UserConfig;
             }
         }
 
