@@ -16,8 +16,8 @@ namespace DalraVex {
 		#region Nested classes
 		public class Enumerator : IEnumerator<byte> {
 			#region Construction/Destruction
-			internal Enumerator(BufferPtr pBuffer) {
-				m_pBuffer = pBuffer;
+			internal Enumerator(BufferPtr buffer) {
+				m_buffer = buffer;
 				// Starts before the first byte, so Current is only meaningful after a MoveNext
 				// that returned true.
 				m_index = -1;
@@ -43,17 +43,16 @@ namespace DalraVex {
 			#region private Members
 			[return: MarshalAs(UnmanagedType.U1)]
 			public virtual bool MoveNext() {
-				int index = m_index;
 				// Example: with Size 3, calls return true for indices 0, 1 and 2, then false,
 				// leaving the index at 2; with Size 0 the first call returns false.
-				if (index + 1 >= m_pBuffer.Size) return false;
-				m_index = index + 1;
+				if (m_index + 1 >= m_buffer.Size) return false;
+				m_index++;
 				return true;
 				}
 
 			public virtual byte Current {
 				// Reads the buffer anew on every access instead of caching the byte.
-				get { return m_pBuffer[m_index]; }
+				get { return m_buffer[m_index]; }
 				}
 
 			Object System.Collections.IEnumerator.Current {
@@ -64,7 +63,7 @@ namespace DalraVex {
 				m_index = -1;
 				}
 
-			BufferPtr					m_pBuffer;
+			BufferPtr					m_buffer;
 			int							m_index;
 			#endregion
 			#endregion
@@ -122,11 +121,11 @@ namespace DalraVex {
 				}
 			BitmapData data = bmp.LockBits(new Rectangle(0, 0, w, h), ImageLockMode.WriteOnly, format);
 			for (int y = 0; y < h; y++) {
-				byte* src = b->Data + (b->LineOrder == 1 ? h - 1 - y : y) * w * bpp, dst = (byte*)data.Scan0 + y * data.Stride;
+				byte* src = b->Data + (b->LineOrder == (int)LineOrder.BottomToTop ? h - 1 - y : y) * w * bpp, dst = (byte*)data.Scan0 + y * data.Stride;
 				if (bpp == 2)
 					for (int x = 0; x < w; x++) dst[x] = src[2 * x + 1];
 				else Buffer.MemoryCopy(src, dst, w * bpp, w * bpp);
-				if (cc == 4)
+				if (cc == (byte)ColorCoding.RGB24)
 					for (int x = 0; x < w * 3; x += 3) { dst[x] = src[x + 2]; dst[x + 2] = src[x]; }
 				}
 			bmp.UnlockBits(data);

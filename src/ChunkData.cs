@@ -20,11 +20,8 @@ namespace DalraVex {
 				// Deletes the native line only once: the pointer is cleared after delete, so a
 				// second Dispose finds null and does nothing.
 				if (m_pLine != null) {
-					unsafe {
-						CDalraVex.ChunkData.Line* ptr = m_pLine;
-						NativeModule.delete(ptr);
-						m_pLine = null;
-						}
+					NativeModule.delete(m_pLine);
+					m_pLine = null;
 					}
 				}
 
@@ -54,20 +51,20 @@ namespace DalraVex {
 			}
 
 		unsafe private void _InitLines() {
-			m_pLines = new Line[m_pChunkData == null ? 0 : m_pChunkData->LineCount];
-			for (int i = 0; i < m_pLines.Length; i++) m_pLines[i] = new Line(CDalraVex.ChunkData.GetLine(m_pChunkData, i));
+			m_Lines = new Line[m_pChunkData == null ? 0 : m_pChunkData->LineCount];
+			for (int i = 0; i < m_Lines.Length; i++) m_Lines[i] = new Line(CDalraVex.ChunkData.GetLine(m_pChunkData, i));
 			}
 
 		unsafe private void OnDispose() {
-			if (m_pLines != null) foreach (Line line in m_pLines) line.Dispose();
+			if (m_Lines != null) foreach (Line line in m_Lines) line.Dispose();
 			NativeModule.delete(m_pChunkData);
 			m_pChunkData = null;
 			}
 
 		public ChunkData.Line[] Lines {
 			get {
-				if (m_pLines == null) _InitLines();
-				return m_pLines;
+				if (m_Lines == null) _InitLines();
+				return m_Lines;
 				}
 			}
 
@@ -86,7 +83,7 @@ namespace DalraVex {
 		#endregion
 		#region private Members
 		unsafe private CDalraVex.ChunkData* m_pChunkData;
-		private ChunkData.Line[] m_pLines;
+		private ChunkData.Line[] m_Lines;
 		#endregion
 		}
 	}
