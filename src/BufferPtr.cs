@@ -4,7 +4,7 @@
  * enumeration create a fresh Enumerator bound to this buffer.
  */
 using System;
-using System.Collections.Generic; // for Generable collections
+using System.Collections.Generic; // for generic collections
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
@@ -24,7 +24,7 @@ namespace DalraVex {
 				}
 			#endregion
 
-			#region IDisposable Membrs
+			#region IDisposable Members
 			private void OnDispose() {
 				}
 
@@ -174,7 +174,7 @@ namespace DalraVex {
 			return this.GetEnumeratorObj();
 			}
 		#endregion
-		#region IDisposable Membrs
+		#region IDisposable Members
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)]bool disposing) {
 			if (disposing) OnDispose();
 			else OnFinalize();

@@ -68,7 +68,7 @@ namespace DalraVex {
 				}
 			}
 
-		#region IDisposable Membrs
+		#region IDisposable Members
 		/// <summary>
 		/// Disposing false does nothing; the disposing path delegates to OnDispose.
 		/// </summary>

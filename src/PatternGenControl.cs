@@ -14,7 +14,7 @@ namespace DalraVex {
 			}
 		#endregion
  
-		#region IDisposable Membrs
+		#region IDisposable Members
 		private void OnDispose() {
 			}
 

@@ -17,7 +17,7 @@ namespace DalraVex {
 			}
 		#endregion
  
-		#region IDisposable Membrs
+		#region IDisposable Members
 		private void OnDispose() {
 			}
 

@@ -34,7 +34,7 @@ namespace DalraVex {
 		/// Base of the unit.
 		/// </summary>
 		/// <remarks>
-		/// Usually decimal base ist used, but for memory, e.g. binary might be needed.
+		/// Usually decimal base is used, but for memory, e.g. binary might be needed.
 		/// </remarks>
 		public byte Base { get { return _Base; } }
 		/// <summary>

@@ -5,7 +5,7 @@
  */
 using System;
 using System.Runtime.InteropServices; // for StructLayout
-using System.Collections.ObjectModel; // for ReadOlyCollection
+using System.Collections.ObjectModel; // for ReadOnlyCollection
 
 namespace DalraVex {
 	/// <summary>
