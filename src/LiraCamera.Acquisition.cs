@@ -1,11 +1,9 @@
 namespace DalraVex
 {
     using System;
-    using System.Collections.ObjectModel;
     using System.Drawing;
     using System.Drawing.Imaging;
     using System.IO;
-    using System.Windows.Forms;
     using DalraVex.Interfaces;
 
     public partial class LiraCamera

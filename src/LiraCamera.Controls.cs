@@ -1,6 +1,5 @@
 namespace DalraVex
 {
-    using System;
     using DalraVex.Interfaces;
 
     public partial class LiraCamera

@@ -1,11 +1,9 @@
 namespace DalraVex
 {
     using System;
-    using System.Collections.ObjectModel;
     using System.Diagnostics;
     using System.Drawing;
     using System.Windows.Forms;
-    using DalraVex.Interfaces;
 
     public partial class LiraCamera
     {

@@ -1,6 +1,5 @@
 namespace DalraVex
 {
-    using System;
     using System.Collections.ObjectModel;
     using System.Drawing;
     using System.Windows.Forms;

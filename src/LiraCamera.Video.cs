@@ -1,7 +1,6 @@
 namespace DalraVex
 {
     using System;
-    using System.Collections.ObjectModel;
     using System.Drawing;
     using System.Windows.Forms;
     using DalraVex.Interfaces;
